@@ -1,0 +1,100 @@
+using System.Threading;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace X10Dispatch
+{
+	/// <summary>
+	/// Summary description for Tutor.
+	/// </summary>
+	public class Tutor
+	{
+		static Thread DataLookupThread;
+		public static void Cast(string TutorTopic)
+		{
+			if (Whiteboard._DispatchSettings.SuppressTips) return;
+
+			XmlDocument xmlDoc = new XmlDocument(); 
+			DataLookupThread = new Thread(new ThreadStart(Tutor.pickTip));
+			DataLookupThread.IsBackground = true;
+			DataLookupThread.Name = "x10dTutor";
+
+
+			xmlDoc.Load(Whiteboard._DispatchRegistry.InstallLocation + "\\_resources\\Tutor.xml");
+
+			XmlNode root = xmlDoc.SelectSingleNode("//" + TutorTopic);
+
+
+			if (root == null) return;
+			
+			fTutor.Tip = root.FirstChild.Value;
+			bool IsPepTipTip = false;
+			if (root.LastChild.Name == "Pep")
+			{
+				if (root.LastChild.Value == "0")
+				{
+					IsPepTipTip = true;
+				}
+			}
+
+			if (Whiteboard.MakeTutorThread)
+			{
+				if (IsPepTipTip) Whiteboard.TutorWindow.pepTipTab.BackColor = System.Drawing.Color.Crimson;
+
+				try
+				{
+					if (DataLookupThread.IsAlive) 
+					{
+						DataLookupThread.Interrupt();
+						DataLookupThread.Join();
+					}
+				}
+				catch 
+				{
+				}
+
+				Thread.Sleep(300);
+				DataLookupThread.Start();
+			}
+		}
+		public static void PepEntry ()
+		{
+			new fPepSpeech().Show();
+		}
+		private static void pickTip()
+		{
+			try
+			{
+				if (Whiteboard.TutorWindow.WindowState != System.Windows.Forms.FormWindowState.Minimized)
+				{
+					PepTabFlipBack();
+					Thread.Sleep(5000);
+				}
+				
+				Whiteboard.TutorWindow.RefreshPepTip();
+				Thread.Sleep(30000);
+			}
+			catch
+			{
+			}
+		}
+		public static void PepTabFlipBack()
+		{
+			if (Whiteboard.PepTip.Count != 0)
+			{
+				int iSeedTipNum = 0;
+				if (Whiteboard._DispatchSettings != null)
+				{
+					iSeedTipNum = Util.GenRandomNum(0,Whiteboard.PepTip.Count - 1);
+				}
+				try
+				{
+					fMain.TutorTopicNum = iSeedTipNum;
+					Whiteboard.TutorWindow.pepTip.Text = Whiteboard.PepTip[iSeedTipNum].ToString();
+					Whiteboard.TutorWindow.pepTipTab.BackColor = System.Drawing.Color.CornflowerBlue;
+				}
+				catch{}
+			}
+		}
+	}
+}
