@@ -154,6 +154,42 @@ namespace WebServerLib.TCPServer
 			}
 		}
 
+		public void OnClientDisconnect(ThreadedClient sender)
+		{
+			// A client closed by CloseClient is reported again when its read loop ends; only the
+			// first report reaches subscribers.
+			if (!Clients.ContainsKey(sender))
+			{
+				return;
+			}
+			Clients.Remove(sender);
+			if (ClientDisConnectedEvent != null)
+			{
+				ClientDisConnectedEvent(sender);
+			}
+		}
+
+		/// <summary>
+		/// Closes one client's connection; its ClientClose raises ClientDisConnected.
+		/// </summary>
+		public void CloseClient(ThreadedClient sender)
+		{
+			sender.CloseClientConnection();
+		}
+
+		/// <summary>
+		/// Stops accepting: stopping the listener ends ListenForConnections, and the cleared
+		/// isRunning ends every client loop.
+		/// </summary>
+		public void StopServer()
+		{
+			isRunning = false;
+			if (listener != null)
+			{
+				listener.Stop();
+			}
+		}
+
 
 	}
 
