@@ -71,6 +71,7 @@ namespace X10Dispatch
         public string EmailPopAddress = "pop.myisp.com";
         public string EmailPopUsername = "";
         public string EmailPopPassword = "";
+        public int EmailPopPort = 110;
         public bool bEmailSSL = false;
         public int iEmailPort = 25;
         public bool bEmailSpamPrevent = true;
@@ -224,12 +225,34 @@ namespace X10Dispatch
         {
         }
 
+        /// <summary>
+        /// Reads the saved settings (FileLocations.XMLSettingsFile) into this object. Without a
+        /// file the defaults stay, and they are written so that the next start finds them.
+        /// </summary>
         public void LoadSettings()
         {
+            string path = Whiteboard._DispatchFileLocations.XMLSettingsFile;
+            if (!System.IO.File.Exists(path))
+            {
+                SaveSettings();
+                return;
+            }
+            XmlSerializer deserializer = new XmlSerializer(typeof(DispatchSettings));
+            System.IO.TextReader textReader = new System.IO.StreamReader(path);
+            object obj = deserializer.Deserialize(textReader);
+            textReader.Close();
+            foreach (System.Reflection.FieldInfo field in typeof(DispatchSettings).GetFields())
+                field.SetValue(this, field.GetValue(obj));
         }
 
         public void SaveSettings()
         {
+            string path = Whiteboard._DispatchFileLocations.XMLSettingsFile;
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            XmlSerializer serializer = new XmlSerializer(typeof(DispatchSettings));
+            System.IO.TextWriter textWriter = new System.IO.StreamWriter(path);
+            serializer.Serialize(textWriter, this);
+            textWriter.Close();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace X10Dispatch
 	/// </summary>
 	public class Whiteboard
 	{
-		static DispatchSettings _DispatchSettingsStatic;
+		static Classes.DispatchSettings _DispatchSettingsStatic;
 		static DispatchStatistics _DispatchStatisticsStatic;
 		static FileLocations _DispatchFileLocationsStatic;
 		static DispatchUserConfig _DispatchUserConfigStatic;
@@ -103,11 +103,11 @@ namespace X10Dispatch
 			}
 		}
 
-		static public DispatchSettings _DispatchSettings {
+		static public Classes.DispatchSettings _DispatchSettings {
 			get {
 				if (_DispatchSettingsStatic == null) {
 					// But we also need to load the triggers, which is defined later.
-					_DispatchSettingsStatic = DispatchSettings.LoadedObject;
+					_DispatchSettingsStatic = Classes.DispatchSettings.LoadedObject;
 				}
 				return _DispatchSettingsStatic;
 			}

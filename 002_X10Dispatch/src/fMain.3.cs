@@ -777,6 +777,15 @@ namespace X10Dispatch
             if (dr == DialogResult.Cancel)
                 return;
 
+            ApplySettings();
+        }
+
+        /// <summary>
+        /// Brings the watchers, timers, indicators, voice and look in line with the settings, at
+        /// start and after the settings dialog saves them.
+        /// </summary>
+        public void ApplySettings()
+        {
             if (Whiteboard._DispatchSettings.bCacheImages)
             {
                 if (!System.IO.Directory.Exists(Whiteboard.StartupPath + "\\img_cache"))

@@ -889,7 +889,7 @@ namespace X10Dispatch
 						DispatchMacroItem aMacroItem = aMacro.MacroItem;
 						// bPerformMacroResult records the macro's result; "Macro Executed." is
 						// logged whatever that result is.
-						if (aMacroItem != null) bPerformMacroResult = aMacroItem.PerformMacro("Console");
+						if (aMacroItem != null) bPerformMacroResult = (aMacroItem.PerformMacro("Console") == 0);
 
 						LogCommandEntered("Macro Executed.");
 					}

@@ -18,7 +18,7 @@ using X10Dispatch.TwitterClasses;
 using X10Dispatch.EmailClasses;
 #endregion
 
-using EventHistory = X10Dispatch.ActiveHomeClasses.EventHistory;
+using EventHistory = X10Dispatch.EventHistory;
 
 namespace X10Dispatch
 {

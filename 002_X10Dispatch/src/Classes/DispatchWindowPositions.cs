@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.IO;
+using System.Drawing;
 
 namespace X10Dispatch.Classes
 {

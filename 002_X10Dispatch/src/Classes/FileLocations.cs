@@ -36,6 +36,8 @@ namespace X10Dispatch.Classes
 			this.XMLEmailSettingsFile = Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\EmailSettings.xml";
             this.XMLTimeTableFile = Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\TimeTable.xml";
             this.XMLMotionSensorsFile = Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\MotionSensors.xml";
+            this.XMLMacrosFile = Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\Macros.xml";
+            this.XMLExtAppsFile = Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\ExtApps.xml";
         }
 
 		#region Other Stuff
@@ -173,6 +175,16 @@ namespace X10Dispatch.Classes
 				this.m_XMLMotionSensorsFile = value;
 			}
 		}
+
+		///<summary>
+		///   XML File for the macros and standalone actions
+		///</summary>
+		public string XMLMacrosFile { get; set; }
+
+		///<summary>
+		///   XML File for the external applications of App Control
+		///</summary>
+		public string XMLExtAppsFile { get; set; }
 
 		///<summary>
 		///   XML File for the old trigger format

@@ -30,7 +30,7 @@ namespace X10Dispatch.Classes
 		/// <summary>
 		/// These stay null until assigned after construction, so check them before use.
 		/// </summary>
-		public DispatchSettings _DispatchSettings = null;
+		public X10Dispatch.DispatchSettings _DispatchSettings = null;
 		public DispatchStatistics _DispatchStatistics = null;
 		public ExtApplicationCollection _ExtAppCollection = null;
 		public DispatchMacroCollection _DispatchMacros = null;
@@ -96,6 +96,13 @@ namespace X10Dispatch.Classes
 		/// Keys and values are untyped, so readers must cast what they take out.
 		/// </summary>
 		public System.Collections.Hashtable Variables = new System.Collections.Hashtable();
+
+		/// <summary>
+		/// The older line's singletons, which code in this namespace reaches as Whiteboard.
+		/// </summary>
+		public static FileLocations _DispatchFileLocations { get { return X10Dispatch.Whiteboard._DispatchFileLocations; } }
+		public static RegistryAccess _DispatchRegistry { get { return X10Dispatch.Whiteboard._DispatchRegistry; } }
+		public static DispatchTriggers _DispatchTriggers { get { return X10Dispatch.Whiteboard._DispatchTriggers; } }
 
 		public Whiteboard()
 		{
