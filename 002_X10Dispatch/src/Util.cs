@@ -40,11 +40,11 @@ namespace X10Dispatch
 		}
 
 		/// <summary>
-		/// The folder the program runs from, without a trailing separator.
+		/// The folder that holds the program, without a trailing separator.
 		/// </summary>
 		public static string GetProgramLocation()
 		{
-			return Application.StartupPath;
+			return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
 		}
 
 		public static bool IsNum(string sText)

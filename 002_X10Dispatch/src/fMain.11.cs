@@ -10,6 +10,20 @@ namespace X10Dispatch
 	public partial class fMain : System.Windows.Forms.Form
 	{
 		/// <summary>
+		/// The running countdown (CountdownAction, TTSCountdownAction): seconds left, and whether
+		/// each second is spoken; Whiteboard.sCountdownWav is played as it counts.
+		/// </summary>
+		public int iCountdownSeconds = 0;
+		public bool bCountdownSpeak = false;
+
+		/// <summary>
+		/// Starts timerCountdown for iSeconds seconds.
+		/// </summary>
+		public void StartCountdown(int iSeconds, string sWav, bool bSpeak)
+		{
+		}
+
+		/// <summary>
 		/// At start: the speech engine with the saved voice and rate.
 		/// </summary>
 		private void SetupSpeech()
