@@ -535,10 +535,10 @@ namespace X10Dispatch
                                 //if tweet it.
                                 if (!mnuiDisableTwitter.Checked && Whiteboard._DispatchSettings.TwitterEnabled)
                                 {//Twitter Enabled
-                                    // A tweet is sent only when TwitterLimitEnabled is set and the
-                                    // session count is below TwitterLimitCount. In every other
-                                    // case the limit message is logged instead.
-                                    if (Whiteboard._DispatchSettings.TwitterLimitEnabled && Whiteboard._DispatchSettings.TwitterLimitCount > Whiteboard._DispatchStatistics.CurrentTwitterMessagesSent)
+                                    // With TwitterLimitEnabled set, a tweet is sent only while the
+                                    // session count is below TwitterLimitCount; past it the limit
+                                    // message is logged instead.
+                                    if (!Whiteboard._DispatchSettings.TwitterLimitEnabled || Whiteboard._DispatchSettings.TwitterLimitCount > Whiteboard._DispatchStatistics.CurrentTwitterMessagesSent)
                                     {//TwitterLimitEnabled
                                         evstat.TotalTwitterMessages++;
                                         Whiteboard._DispatchStatistics.CurrentTwitterMessagesSent++;
@@ -719,8 +719,8 @@ namespace X10Dispatch
         }
 
         /// <summary>
-        /// Posts the text with a local timestamp prefix. Failures and exceptions are only logged,
-        /// never thrown to the caller.
+        /// Posts the text with a local timestamp prefix, cut to MAX_TWITTER_MESSAGE_LEN. Failures and
+        /// exceptions are only logged, never thrown to the caller.
         /// </summary>
         private void TweetMessage(string AlertText)
         {
@@ -731,13 +731,16 @@ namespace X10Dispatch
             t.ConsumerSecret = Whiteboard._DispatchSettings.TwitterConsumerKeySecret;
             
             string sStamp = "[" + DateTime.Now.ToString() + "] ";
+            string sTweet = sStamp + AlertText;
+            if (sTweet.Length > MAX_TWITTER_MESSAGE_LEN)
+                sTweet = sTweet.Substring(0, MAX_TWITTER_MESSAGE_LEN);
 
             Twitterizer.StatusUpdateOptions r = new Twitterizer.StatusUpdateOptions();
             r.UseSSL = true;
 
             try
             {
-                Twitterizer.TwitterResponse<Twitterizer.TwitterStatus> tresp = Twitterizer.TwitterStatus.Update(t, sStamp + AlertText, r);
+                Twitterizer.TwitterResponse<Twitterizer.TwitterStatus> tresp = Twitterizer.TwitterStatus.Update(t, sTweet, r);
 
                 if (tresp.Result == Twitterizer.RequestResult.Success)
                 {
