@@ -85,7 +85,9 @@ namespace X10Dispatch
 				img = ImageURIToImage(DetermineImageURI(iIndex));
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(sPath));
-			img.Save(sPath, ImageFormat.Jpeg);
+			// Through a FileStream, so the path is mapped like the program's other files.
+			using (FileStream fs = File.Create(sPath))
+				img.Save(fs, ImageFormat.Jpeg);
 		}
 	}
 }
