@@ -85,7 +85,7 @@ namespace X10Dispatch
 				img = ImageURIToImage(DetermineImageURI(iIndex));
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(sPath));
-			// Through a FileStream, so the path is mapped like the program's other files.
+			// Through a FileStream: Image.Save(path) hands the path to GDI+ as it is.
 			using (FileStream fs = File.Create(sPath))
 				img.Save(fs, ImageFormat.Jpeg);
 		}
