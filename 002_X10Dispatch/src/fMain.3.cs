@@ -523,8 +523,32 @@ namespace X10Dispatch
                             HandleSound(Whiteboard._DispatchSettings.sAlertDispatchedWav);
                         //play chime for no delay, or for chime only triggers
                         if (numArmDelay.Value == 0 || (d.ChimeOnly))
-
+                            DispatchTriggerAlert(d, sAlert, evstat, evstat2, sTransport, sDevice, sCmd);
+                        else
                         {
+                            if (!d.ChimeOnly)
+                            {
+                                HandleSound(Whiteboard._DispatchSettings.sDelayedAlertWarningWav);
+                                // The trigger waits in PendingTriggers until the alert timer
+                                // fires. Only the first pending trigger starts the timer, so later
+                                // ones do not restart the countdown.
+                                Whiteboard.PendingTriggers.Add(d);
+                                //if this is the first trigger we'll hit the timer
+                                if (!timerAlert.Enabled)
+                                    Indicate(Indicator.AlertsRaised, IndicatorStatus.FlashingRed);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Dispatches an armed trigger's alert: at once from X10CommandReceived, or from
+        /// timerAlert_Tick when the alert delay ends.
+        /// </summary>
+        private void DispatchTriggerAlert(DispatchTrigger d, string sAlert, EventStatistic evstat, EventStatistic evstat2, string sTransport, string sDevice, string sCmd)
+        {
                             if (!d.ChimeOnly)
                             {
                                 QueuedAlert qa = new QueuedAlert(sAlert, "X10", DateTime.Now);
@@ -698,24 +722,6 @@ namespace X10Dispatch
                                 }
                             }
 
-                        }
-                        else
-                        {
-                            if (!d.ChimeOnly)
-                            {
-                                HandleSound(Whiteboard._DispatchSettings.sDelayedAlertWarningWav);
-                                // The trigger waits in PendingTriggers until the alert timer
-                                // fires. Only the first pending trigger starts the timer, so later
-                                // ones do not restart the countdown.
-                                Whiteboard.PendingTriggers.Add(d);
-                                //if this is the first trigger we'll hit the timer
-                                if (!timerAlert.Enabled)
-                                    Indicate(Indicator.AlertsRaised, IndicatorStatus.FlashingRed);
-                            }
-                        }
-                    }
-                }
-            }
         }
 
         /// <summary>
