@@ -104,6 +104,12 @@ public class EventsTests
 			program.ReceiveTimeout = 15000;
 			app.Call("ProcessCommand", "sendplc B1 On", CommandSource.Console);
 			Assert.Equal("sendplc;b1 on;;", new StreamReader(program.GetStream()).ReadLine());
+
+			// Without the event server the command goes to the ActiveHome device.
+			fMain.Whiteboard._DispatchSettings.bConnectToEventServer = false;
+			fMain.Whiteboard.ActiveHomeObj.LogFile = Path.GetTempFileName();
+			app.Call("ProcessCommand", "sendplc b1 off", CommandSource.Console);
+			Assert.EndsWith(" sendplc b1 off\n", File.ReadAllText(fMain.Whiteboard.ActiveHomeObj.LogFile));
 		}
 		server.Stop();
 	}
