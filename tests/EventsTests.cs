@@ -31,6 +31,16 @@ public class EventsTests
 		});
 	}
 
+	/// <summary>
+	/// A stand-in event server on a free loopback port.
+	/// </summary>
+	static TcpListener Listen()
+	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		return server;
+	}
+
 	static ProgramHarness StartWithEventServer(TcpListener server, Action<DispatchSettings> setup = null)
 	{
 		ProgramHarness app = Start(s =>
@@ -74,8 +84,7 @@ public class EventsTests
 	[Fact]
 	public void AnEventLineFromTheEventServerMatchesItsTriggerAndIsLogged()
 	{
-		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-		server.Start();
+		TcpListener server = Listen();
 		using (ProgramHarness app = StartWithEventServer(server))
 		using (TcpClient program = server.AcceptTcpClient())
 		{
@@ -96,8 +105,7 @@ public class EventsTests
 	[Fact]
 	public void SendplcFromTheConsoleReachesTheEventServer()
 	{
-		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-		server.Start();
+		TcpListener server = Listen();
 		using (ProgramHarness app = StartWithEventServer(server))
 		using (TcpClient program = server.AcceptTcpClient())
 		{
@@ -117,8 +125,7 @@ public class EventsTests
 	[Fact]
 	public void ALostEventServerLinkShowsRedAndThePingTimerReconnects()
 	{
-		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-		server.Start();
+		TcpListener server = Listen();
 		using (ProgramHarness app = StartWithEventServer(server, s => s.iEventServerReconnectMins = 0))
 		{
 			server.AcceptTcpClient().Close();
