@@ -86,9 +86,6 @@ namespace WebServerLib.TCPServer
 					ClientConnectEvent(this);
 				}
 				Connected = true;
-				// A read that waits longer than 500 ms throws, and the inner catch then ends the
-				// loop and raises ClientClose.
-				Client.ReceiveTimeout = 500;
 				while (true)
 				{
 					try
@@ -102,6 +99,12 @@ namespace WebServerLib.TCPServer
 							break;
 						}
 						Thread.Sleep(100);
+						// Waits up to 500 ms for data, then looks at Connected and isRunning again, so
+						// an idle client stays connected and a server stop still ends the loop.
+						if (!Client.Client.Poll(500000, SelectMode.SelectRead))
+						{
+							continue;
+						}
 						string cString;
 						// The buffer has one spare byte. Only ReceiveBufferSize bytes are ever
 						// read into it.
@@ -131,6 +134,7 @@ namespace WebServerLib.TCPServer
 				// This point is reached whether the loop ended through peer close, a cleared
 				// Connected flag, a server stop or a read error.
 				Connected = false;
+				Client.Close();
 				if (ClientCloseEvent != null)
 				{
 					ClientCloseEvent(this);
