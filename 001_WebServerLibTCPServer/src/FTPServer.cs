@@ -662,7 +662,7 @@ namespace WebServerLib.TCPServer
 			}
 			FTPServer.FTPClient FTPClient = default(FTPServer.FTPClient);
 			FTPClient.AllowAction = true;
-			FTPClient.CurrentCommand = "/";
+			FTPClient.CurrentDirectory = "\\";
 			sender.sExtraValues = FTPClient;
 			this.SendFTPResponse(sender, "220 VB.Net FTP Server ready (Version 1.0).");
 		}
@@ -724,7 +724,7 @@ namespace WebServerLib.TCPServer
 					{
 						ClientLoginEvent(sender, ref FTPClient);
 					}
-					if (StringType.StrCmp(Strings.Mid(FTPClient.RootDirectory, Strings.Len(FTPClient.RootDirectory), Strings.Len(FTPClient.RootDirectory)), "\\", false) == 0)
+					if (StringType.StrCmp(Strings.Right(FTPClient.RootDirectory, 1), "\\", false) == 0)
 					{
 						FTPClient.RootDirectory = Strings.Mid(FTPClient.RootDirectory, 1, checked(Strings.Len(FTPClient.RootDirectory) - 1));
 					}
@@ -1493,7 +1493,7 @@ namespace WebServerLib.TCPServer
 			try
 			{
 				string sFullRoot = Path.GetFullPath(sRoot + "\\");
-				string sFullPath = Path.GetFullPath(sPath) + "\\";
+				string sFullPath = Path.GetFullPath(sPath + "\\");
 				return sFullPath.StartsWith(sFullRoot, StringComparison.OrdinalIgnoreCase);
 			}
 			catch (Exception)
