@@ -85,7 +85,9 @@ namespace X10Dispatch
 				img = ImageURIToImage(DetermineImageURI(iIndex));
 			}
 			Directory.CreateDirectory(Path.GetDirectoryName(sPath));
-			img.Save(sPath, ImageFormat.Jpeg);
+			// Through a FileStream: Image.Save(path) hands the path to GDI+ as it is.
+			using (FileStream fs = File.Create(sPath))
+				img.Save(fs, ImageFormat.Jpeg);
 		}
 	}
 }
