@@ -154,6 +154,9 @@ namespace WebServerLib.TCPServer
 
 		private void cServer_ClientDisConnected(ThreadedClient sender)
 		{
+			// A kept-alive connection whose read loop ended (idle past its timeout) is closed, so
+			// that a browser does not send its next request into a socket no one reads.
+			sender.Client.Close();
 			if (ClientDisConnectedEvent != null)
 			{
 				ClientDisConnectedEvent(sender);
