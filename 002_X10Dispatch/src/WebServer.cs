@@ -53,7 +53,8 @@ namespace X10Dispatch
 			{
 				return x10dWebRequestType.JSON;
 			}
-			if (sFile.Length > 1 && !sFile.EndsWith("/"))
+			// a file of CustomWeb\ (named in lower case, as SendCustomFile looks it up)
+			if (sFile.Length > 1 && System.IO.File.Exists(Util.GetProgramLocation() + "/CustomWeb/" + sFile.Substring(1)))
 			{
 				return x10dWebRequestType.CustomFile;
 			}

@@ -221,7 +221,7 @@ namespace X10Dispatch
                 string fn = (sFileName.StartsWith("/"))
                     ? (loc + @"\CustomWeb" + sFileName)
                     : (loc + @"\CustomWeb\" + sFileName);
-                string sCustomWebDir = System.IO.Path.GetFullPath(loc + @"\CustomWeb").TrimEnd('\\') + "\\";
+                string sCustomWebDir = System.IO.Path.GetFullPath(loc + @"\CustomWeb\");
                 fn = System.IO.Path.GetFullPath(fn);
                
                 if (Whiteboard._DispatchSettings.bServeCustomWeb &&
