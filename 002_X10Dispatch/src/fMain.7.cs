@@ -352,8 +352,9 @@ namespace X10Dispatch
 				page += "\t</head>";
 				page += "\t<body>";
 				page += "<font size=\"+1\"><b>X10 Activity Log as of : " + DateTime.Now.ToShortDateString () + " " + DateTime.Now.ToLongTimeString () + "</b></font><br><br>";
+				page += RunWebMacro (sRemoteIP, RequestFilename) + WebMacroPasswordField (sRemoteIP);
 				foreach (DispatchMacro macro in Whiteboard._DispatchMacros) {
-					if (macro.MacroName != "Standalone Actions") page += "<a href=\"macros.htm\">" + macro.MacroName + "</a><br>";
+					if (macro.MacroName != "Standalone Actions") page += WebMacroLink ("macros.htm", macro.MacroName) + "<br>";
 				}
 				page += " </body>";
 				page += "</html>";
