@@ -97,13 +97,18 @@ public class WebServerTests
 			Assert.Equal("21", fMain.Whiteboard.Variables["Temp"]);
 			Get(port, "/nothere.htm", out iStatus);
 			Assert.Equal(404, iStatus);
-			// a kept-alive connection left idle is closed (a browser's next request would hang on it)
+			// a kept-alive connection left idle still answers the browser's next request
 			using (TcpClient c = new TcpClient("127.0.0.1", port))
 			{
 				c.ReceiveTimeout = 5000;
-				byte[] req = Encoding.ASCII.GetBytes("GET /logo.gif HTTP/1.1\r\nConnection: keep-alive\r\n\r\n");
+				StreamReader r = new StreamReader(c.GetStream(), Encoding.GetEncoding(28591));
+				byte[] req = Encoding.ASCII.GetBytes("GET /nothere.htm HTTP/1.1\r\nConnection: keep-alive\r\n\r\n");
 				c.GetStream().Write(req, 0, req.Length);
-				c.GetStream().CopyTo(Stream.Null);
+				Assert.StartsWith("HTTP/1.1 404", r.ReadLine());
+				System.Threading.Thread.Sleep(1000);
+				req = Encoding.ASCII.GetBytes("GET /stats.htm HTTP/1.1\r\nConnection: close\r\n\r\n");
+				c.GetStream().Write(req, 0, req.Length);
+				Assert.Contains("HTTP/1.1 200", r.ReadToEnd());
 			}
 		}
 		Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
