@@ -722,7 +722,7 @@ namespace X10Dispatch
         /// Posts the text with a local timestamp prefix. Failures and exceptions are only logged,
         /// never thrown to the caller.
         /// </summary>
-        private void TweetMessage(string AlertText)
+        public void TweetMessage(string AlertText)
         {
             Twitterizer.OAuthTokens t = new Twitterizer.OAuthTokens();
             t.AccessToken = Whiteboard._DispatchSettings.TwitterAccessToken;

@@ -207,7 +207,7 @@ namespace X10Dispatch
 		/// Emails one cached image as an attachment. Index 5 is the weather image; 1-4 map to
 		/// Image1.jpg to Image4.jpg under img_cache.
 		/// </summary>
-		private void SendPictureAlert(int ImageIndex, string AlertSubject, string AlertMessage)
+		public void SendPictureAlert(int ImageIndex, string AlertSubject, string AlertMessage)
 		{
 			Cursor TempCursor = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
