@@ -31,8 +31,8 @@ namespace X10Dispatch
 				{
 					if (aScheduleItem.Weekdays)
 					{
-						if (TimeNow.DayOfWeek == DayOfWeek.Saturday) return;
-						if (TimeNow.DayOfWeek == DayOfWeek.Sunday) return;
+						if (TimeNow.DayOfWeek == DayOfWeek.Saturday) continue;
+						if (TimeNow.DayOfWeek == DayOfWeek.Sunday) continue;
 					}
 
 					if (aScheduleItem.DayInterval)
@@ -45,17 +45,17 @@ namespace X10Dispatch
 						// not.
 						TimeSpan DaysPassed	= NowTime - StartTime;
 
-						StartTime.AddHours(-StartTime.Hour);
-						NowTime.AddHours(-NowTime.Hour);
+						StartTime = StartTime.AddHours(-StartTime.Hour);
+						NowTime = NowTime.AddHours(-NowTime.Hour);
 
 						// No run before the start date.
-						if (NowTime < StartTime) return;
+						if (NowTime < StartTime) continue;
 
 						// DateInterval must be nonzero; a zero value raises DivideByZeroException
 						// here, outside the try blocks below.
 						int iModResult = DaysPassed.Days % aScheduleItem.DateInterval;
 
-						if (iModResult != 0) return;
+						if (iModResult != 0) continue;
 
 					}
 
@@ -63,11 +63,11 @@ namespace X10Dispatch
 					{
 						switch(TimeNow.DayOfWeek)
 						{
-							case DayOfWeek.Monday: return;
-							case DayOfWeek.Tuesday: return;
-							case DayOfWeek.Wednesday: return;
-							case DayOfWeek.Thursday: return;
-							case DayOfWeek.Friday: return;
+							case DayOfWeek.Monday: continue;
+							case DayOfWeek.Tuesday: continue;
+							case DayOfWeek.Wednesday: continue;
+							case DayOfWeek.Thursday: continue;
+							case DayOfWeek.Friday: continue;
 						}
 					}
 
@@ -82,7 +82,7 @@ namespace X10Dispatch
 							if (aDispatchMacro == null)
 							{
 								LogStatus("Scheduled Event refers to invalid macro : " + aScheduleItem.ScheduledMacro);
-								return;
+								continue;
 							}
 
 							LogStatus("Running Scheduled Macro : " + aScheduleItem.ScheduledMacro);
@@ -108,7 +108,7 @@ namespace X10Dispatch
 							if (aDispatchMacro == null)
 							{
 								LogStatus("Scheduled Event error; Unable to find Standalone Actions group ");
-								return;
+								continue;
 							}
 							
 							DispatchAction aDispatchAction = aDispatchMacro.MacroItem.Find(aScheduleItem.ScheduledAction);
@@ -116,7 +116,7 @@ namespace X10Dispatch
 							if (aDispatchAction == null)
 							{
 								LogStatus("Scheduled Event refers to invalid action : " + aScheduleItem.ScheduledAction);
-								return;
+								continue;
 							}
 
 							LogStatus("Running Scheduled Action : " + aScheduleItem.ScheduledAction);
@@ -1022,7 +1022,7 @@ namespace X10Dispatch
 				{
 					foreach(DictionaryEntry de in Whiteboard.Variables)
 					{
-						RetString = RetString + de.Key + " : " + de.Value;
+						RetString = RetString + de.Key + " : " + de.Value + "\r\n";
 					}
 				}
 
