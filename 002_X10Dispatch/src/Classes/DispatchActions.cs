@@ -253,9 +253,9 @@ namespace X10Dispatch.Classes
 		public override void PerformAction(string CallerInfo)
 		{
 			if (fMain.Whiteboard._DispatchSettings.bConnectToEventServer)
-				fMain.Whiteboard.fMainInstance.EventServerSendCommand("sendplc;" + sX10Command.Trim() + ";;");
+				fMain.Whiteboard.fMainInstance.EventServerSendCommand("sendplc;" + sX10Command.Trim().ToLower() + ";;");
 			else
-				fMain.Whiteboard.ActiveHomeObj.SendAction("sendplc", sX10Command.Trim(), null, null);
+				fMain.Whiteboard.ActiveHomeObj.SendAction("sendplc", sX10Command.Trim().ToLower(), null, null);
 		}
 	}
 
