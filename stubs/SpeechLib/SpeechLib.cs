@@ -63,14 +63,15 @@ namespace SpeechLib
 			string sLine = p.StandardOutput.ReadLine();
 			while ((sLine = p.StandardOutput.ReadLine()) != null)
 			{
-				// "Pty Language Age/Gender VoiceName File ...": the language names the voice.
+				// "Pty Language Age/Gender VoiceName File ...": the file names the voice for -v. The
+				// mbrola voices (mb/) need the separate mbrola program, so they are left out.
 				string[] sCols = sLine.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-				if (sCols.Length < 5)
+				if (sCols.Length < 5 || sCols[4].StartsWith("mb/"))
 				{
 					continue;
 				}
 				SpObjectToken token = new SpObjectToken();
-				token.Id = sCols[1];
+				token.Id = sCols[4];
 				token.Description = sCols[3].Replace('_', ' ');
 				voices.Tokens.Add(token);
 			}
