@@ -217,6 +217,10 @@ namespace X10Dispatch
         /// This value goes to the speech engine rate; negative values are slower than normal.
         /// </summary>
         public int TTSVoiceRate = -2;
+        /// <summary>
+        /// The page that View > TTS A Random Quote speaks a quote from.
+        /// </summary>
+        public string sTTSQuoteWebpage = @"http://www.qotd.org/";
 
         //GUI settings
         public bool bShowMiniStats = false;

@@ -211,7 +211,7 @@ namespace X10Dispatch
                 sFileName = TConnection.Request_Filename.Substring(1);
                 sFileName = sFileName.Replace("/", "\\").ToLower();
 
-                if (sFileName.EndsWith(".htm") || sFileName.EndsWith(".html"))
+                if (Whiteboard._DispatchSettings.bTTSAnnounceWebRequests && (sFileName.EndsWith(".htm") || sFileName.EndsWith(".html")))
                 {
                     SpeakEasy("Web User requesting Custom page");
                 }
