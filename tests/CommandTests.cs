@@ -12,14 +12,6 @@ public class CommandTests
 	static readonly string sTmp = Path.Combine(ProgramHarness.Dir, "cmdtests");
 
 	/// <summary>
-	/// Each test starts the program as a new process would, with a fresh hub.
-	/// </summary>
-	public CommandTests()
-	{
-		fMain.Whiteboard = new X10Dispatch.Classes.Whiteboard();
-	}
-
-	/// <summary>
 	/// Types a line into the Remote Cmds console, presses Enter and returns what it answered.
 	/// </summary>
 	static string Type(ProgramHarness app, string sLine)

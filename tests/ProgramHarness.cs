@@ -27,18 +27,31 @@ public sealed class ProgramHarness : IDisposable
 	public ProgramHarness(bool bCleanData = true, Action prepare = null)
 	{
 		if (bCleanData && Directory.Exists(ResourcesDir)) Directory.Delete(ResourcesDir, true);
+		// A new process starts with a new hub.
+		fMain.Whiteboard = new X10Dispatch.Classes.Whiteboard();
 		if (prepare != null) prepare();
 		ManualResetEvent loaded = new ManualResetEvent(false);
+		Exception error = null;
 		thread = new Thread(() =>
 		{
-			Form = new fMain();
-			Form.Shown += (s, e) => loaded.Set();
-			Application.Run(Form);
+			try
+			{
+				Application.ThreadException += (s, e) => { error = e.Exception; loaded.Set(); };
+				Form = new fMain();
+				Form.Shown += (s, e) => loaded.Set();
+				Application.Run(Form);
+			}
+			catch (Exception ex)
+			{
+				error = ex;
+				loaded.Set();
+			}
 		});
 		thread.SetApartmentState(ApartmentState.STA);
 		thread.IsBackground = true;
 		thread.Start();
 		Assert.True(loaded.WaitOne(60000), "the main window did not open");
+		Assert.True(error == null, "the program failed: " + error);
 	}
 
 	/// <summary>
@@ -94,5 +107,10 @@ public sealed class ProgramHarness : IDisposable
 			Ui(() => Form.Close());
 			thread.Join(30000);
 		}
+		// A process ends its file watchers when it exits; here the next program shares this
+		// process and its inotify instances.
+		foreach (FieldInfo f in typeof(fMain).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+			if (f.FieldType == typeof(FileSystemWatcher) && Form != null)
+				((FileSystemWatcher)f.GetValue(Form)).Dispose();
 	}
 }
