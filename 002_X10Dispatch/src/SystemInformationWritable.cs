@@ -82,7 +82,17 @@ namespace X10Dispatch
 
 				Marshal.StructureToPtr(rect, p, false);
 
-				SystemParametersInfo(SPI_GETWORKAREA,0,p,SPIF_SENDCHANGE);
+				// Where user32 has no SystemParametersInfo (Mono), the screen's work area is
+				// the answer.
+				try
+				{
+					SystemParametersInfo(SPI_GETWORKAREA,0,p,SPIF_SENDCHANGE);
+				}
+				catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+				{
+					Marshal.FreeCoTaskMem(p);
+					return System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
+				}
 
 				rect = (RECT)Marshal.PtrToStructure(p, typeof(RECT));
 				Marshal.FreeCoTaskMem(p);
@@ -99,7 +109,12 @@ namespace X10Dispatch
 
 				Marshal.StructureToPtr(rect, p, false);
 
-				SystemParametersInfo(SPI_SETWORKAREA,0,p,SPIF_SENDCHANGE);
+				// Without the call (Mono) the work area stays as it is.
+				try
+				{
+					SystemParametersInfo(SPI_SETWORKAREA,0,p,SPIF_SENDCHANGE);
+				}
+				catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { }
 				Marshal.FreeCoTaskMem(p);
 			}
 		}
