@@ -6,9 +6,9 @@ namespace X10Dispatch
 {
 	/// <summary>
 	/// View > Full Screen: a borderless window over the whole screen with the four images and the
-	/// raised alerts where the bFS*/iFS* settings put them, and the toolbar when bFSToolbar. Unless
-	/// the layout is locked, a part is dragged to a new place and the mouse wheel zooms an image.
-	/// Escape or a double-click closes it.
+	/// raised alerts where the bFS*/iFS* settings put them (images at their zoom), and the toolbar
+	/// when bFSToolbar. Unless the layout is locked, a part is dragged to a new place. Escape or a
+	/// double-click closes it.
 	/// </summary>
 	public class fFullScreen : System.Windows.Forms.Form
 	{
@@ -43,7 +43,7 @@ namespace X10Dispatch
 				pics[i].Visible = bShow[i];
 				// A part never placed (0,0) gets its place in a 2 x 2 grid.
 				pics[i].Location = iX[i] == 0 && iY[i] == 0 ? new Point(i % 2 * 232, i / 2 * 184) : new Point(iX[i], iY[i]);
-				Zoom(i, dZoom[i]);
+				pics[i].Size = new Size((int)(224 * dZoom[i]), (int)(176 * dZoom[i]));
 				AddPart(pics[i]);
 			}
 			lbAlerts = new ListBox();
@@ -67,7 +67,6 @@ namespace X10Dispatch
 			timerRefresh.Enabled = true;
 			DoubleClick += new EventHandler(fFullScreen_DoubleClick);
 			KeyDown += new KeyEventHandler(fFullScreen_KeyDown);
-			MouseWheel += new MouseEventHandler(fFullScreen_MouseWheel);
 			FormClosed += new FormClosedEventHandler(fFullScreen_FormClosed);
 			timerRefresh_Tick(this, EventArgs.Empty);
 		}
@@ -88,11 +87,6 @@ namespace X10Dispatch
 			c.MouseMove += new MouseEventHandler(Part_MouseMove);
 			c.MouseUp += new MouseEventHandler(Part_MouseUp);
 			Controls.Add(c);
-		}
-
-		private void Zoom(int i, double dZoom)
-		{
-			pics[i].Size = new Size((int)(224 * dZoom), (int)(176 * dZoom));
 		}
 
 		/// <summary>
@@ -138,23 +132,6 @@ namespace X10Dispatch
 			ds.iFSAlertX = lbAlerts.Left; ds.iFSAlertY = lbAlerts.Top;
 			ds.iFSToolX = pnlToolbar.Left; ds.iFSToolY = pnlToolbar.Top;
 			ds.iFSToolWidth = pnlToolbar.Width; ds.iFSToolHeight = pnlToolbar.Height;
-		}
-
-		/// <summary>
-		/// The wheel over an image zooms it by a tenth.
-		/// </summary>
-		private void fFullScreen_MouseWheel(object sender, MouseEventArgs e)
-		{
-			DispatchSettings ds = fMain.Whiteboard._DispatchSettings;
-			int i = Array.IndexOf(pics, GetChildAtPoint(e.Location));
-			if (i < 0 || ds.bFSLockLayout)
-				return;
-			double dZoom = Math.Max(0.2, pics[i].Width / 224.0 + (e.Delta > 0 ? 0.1 : -0.1));
-			Zoom(i, dZoom);
-			if (i == 0) ds.iFSZoom1 = dZoom;
-			if (i == 1) ds.iFSZoom2 = dZoom;
-			if (i == 2) ds.iFSZoom3 = dZoom;
-			if (i == 3) ds.iFSZoom4 = dZoom;
 		}
 
 		private void fFullScreen_KeyDown(object sender, KeyEventArgs e)
