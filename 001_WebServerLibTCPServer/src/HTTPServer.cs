@@ -154,9 +154,6 @@ namespace WebServerLib.TCPServer
 
 		private void cServer_ClientDisConnected(ThreadedClient sender)
 		{
-			// A kept-alive connection whose read loop ended (idle past its timeout) is closed, so
-			// that a browser does not send its next request into a socket no one reads.
-			sender.Client.Close();
 			if (ClientDisConnectedEvent != null)
 			{
 				ClientDisConnectedEvent(sender);
@@ -210,7 +207,11 @@ namespace WebServerLib.TCPServer
 				return TConnection;
 			}
 			TConnection.Request_Method = sRequestLine[0].ToUpper();
-			TConnection.Request_Filename = Uri.UnescapeDataString(sRequestLine[1]);
+			// The path is decoded; the query is left as sent, for its reader to split on '&'
+			// before decoding.
+			int iQuery = sRequestLine[1].IndexOf('?');
+			TConnection.Request_Filename = iQuery == -1 ? Uri.UnescapeDataString(sRequestLine[1])
+				: Uri.UnescapeDataString(sRequestLine[1].Substring(0, iQuery)) + sRequestLine[1].Substring(iQuery);
 			TConnection.Request_HTTPVersion = sRequestLine[2];
 			for (int i = 1; i < sLines.Length; i++)
 			{

@@ -24,7 +24,10 @@ namespace WebServerLib.TCPServer
 		public int LocalPort = 1000;
 		public TcpListener listener;
 
-		public Hashtable Clients = new Hashtable();
+		/// <summary>
+		/// Written by the listener thread and by each client's thread, so it is synchronized.
+		/// </summary>
+		public Hashtable Clients = Hashtable.Synchronized(new Hashtable());
 		public Thread ServerThread;
 
 		public event ClientDisConnectedEventHandler ClientDisConnected

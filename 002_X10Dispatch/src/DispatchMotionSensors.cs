@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Xml.Serialization;
 
 namespace X10Dispatch
@@ -28,11 +27,7 @@ namespace X10Dispatch
 
 		public static DispatchMotionSensors Deserialize(string sPath)
 		{
-			XmlSerializer deserializer = new XmlSerializer(typeof(DispatchMotionSensors));
-			using (TextReader textReader = new StreamReader(sPath))
-			{
-				return (DispatchMotionSensors)deserializer.Deserialize(textReader);
-			}
+			return (DispatchMotionSensors)Util.LoadXml(sPath, typeof(DispatchMotionSensors));
 		}
 	}
 }

@@ -236,27 +236,19 @@ namespace X10Dispatch
         public void LoadSettings()
         {
             string path = Whiteboard._DispatchFileLocations.XMLSettingsFile;
-            if (!System.IO.File.Exists(path))
+            object obj = Util.LoadXml(path, typeof(DispatchSettings));
+            if (obj == null)
             {
                 SaveSettings();
                 return;
             }
-            XmlSerializer deserializer = new XmlSerializer(typeof(DispatchSettings));
-            System.IO.TextReader textReader = new System.IO.StreamReader(path);
-            object obj = deserializer.Deserialize(textReader);
-            textReader.Close();
             foreach (System.Reflection.FieldInfo field in typeof(DispatchSettings).GetFields())
                 field.SetValue(this, field.GetValue(obj));
         }
 
         public void SaveSettings()
         {
-            string path = Whiteboard._DispatchFileLocations.XMLSettingsFile;
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
-            XmlSerializer serializer = new XmlSerializer(typeof(DispatchSettings));
-            System.IO.TextWriter textWriter = new System.IO.StreamWriter(path);
-            serializer.Serialize(textWriter, this);
-            textWriter.Close();
+            Util.SaveXml(Whiteboard._DispatchFileLocations.XMLSettingsFile, this);
         }
     }
 }

@@ -80,7 +80,7 @@ namespace X10Dispatch
 	}
 
 	/// <summary>
-	/// Reads a command line into a ParsedCommand.
+	/// The kinds of command a ParsedCommand holds.
 	/// </summary>
 	public class Parser
 	{

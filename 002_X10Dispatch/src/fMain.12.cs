@@ -5,7 +5,7 @@ using X10Dispatch.Classes;
 namespace X10Dispatch
 {
 	/// <summary>
-	/// The console.
+	/// The console and the schedule timer.
 	/// </summary>
 	public partial class fMain : System.Windows.Forms.Form
 	{

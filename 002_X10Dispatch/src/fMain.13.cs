@@ -234,15 +234,7 @@ for(i=0;i<16;i++)o+=('0'+(h[i>>2]>>>(i%4*8)&255).toString(16)).slice(-2);return 
 		/// </summary>
 		private void mnuiBrowseLocalWebServer_Click(object sender, System.EventArgs e)
 		{
-			string sUrl = "http://localhost:" + Whiteboard._DispatchSettings.iWebServerPort + "/";
-			try
-			{
-				System.Diagnostics.Process.Start(sUrl);
-			}
-			catch (Exception ex)
-			{
-				LogStatus("Could not open " + sUrl + " : " + ex.Message);
-			}
+			OpenWithDefaultProgram("http://localhost:" + Whiteboard._DispatchSettings.iWebServerPort + "/");
 		}
 
 		private void mnuiSystrayWebserver_Click(object sender, System.EventArgs e)

@@ -386,7 +386,7 @@ namespace X10Dispatch
                     {
                         sKey = sArg.Substring(0, j);
                         sVal = sArg.Substring(j + 1);
-                        htParams.Add(sKey, sVal);
+                        htParams.Add(System.Web.HttpUtility.UrlDecode(sKey), System.Web.HttpUtility.UrlDecode(sVal));
                     }
                 }
             }

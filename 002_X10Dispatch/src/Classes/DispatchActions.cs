@@ -247,15 +247,12 @@ namespace X10Dispatch.Classes
 		private string sX10Command = "";
 
 		/// <summary>
-		/// Sends as the sendplc command does: through the event server when connected to one,
-		/// else through ActiveHome.
+		/// Sends as a script's sendplc command does: through the event server when connected to
+		/// one, else through ActiveHome.
 		/// </summary>
 		public override void PerformAction(string CallerInfo)
 		{
-			if (fMain.Whiteboard._DispatchSettings.bConnectToEventServer)
-				fMain.Whiteboard.fMainInstance.EventServerSendCommand("sendplc;" + sX10Command.Trim().ToLower() + ";;");
-			else
-				fMain.Whiteboard.ActiveHomeObj.SendAction("sendplc", sX10Command.Trim().ToLower(), null, null);
+			fMain.Whiteboard.fMainInstance.ProcessCommand("sendplc " + sX10Command, CommandSource.Script);
 		}
 	}
 
@@ -310,8 +307,7 @@ namespace X10Dispatch.Classes
 		private int iSeconds = 5;
 
 		/// <summary>
-		/// On the window's thread the window keeps answering while it waits; on another thread
-		/// (the event server's) it just sleeps.
+		/// On the window's thread the window keeps answering while it waits; off it, it just sleeps.
 		/// </summary>
 		public override void PerformAction(string CallerInfo)
 		{

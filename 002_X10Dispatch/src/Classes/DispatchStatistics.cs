@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.IO;
 using System.Xml.Serialization;
 
 namespace X10Dispatch.Classes
@@ -53,30 +52,23 @@ namespace X10Dispatch.Classes
 		/// </summary>
 		public static DispatchStatistics LoadStatistics(string sPath)
 		{
-			DispatchStatistics stats = new DispatchStatistics();
+			DispatchStatistics stats = null;
 			try
 			{
-				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchStatistics));
-				using (TextReader textReader = new StreamReader(sPath))
-				{
-					stats = (DispatchStatistics)deserializer.Deserialize(textReader);
-				}
+				stats = (DispatchStatistics)Util.LoadXml(sPath, typeof(DispatchStatistics));
 			}
 			catch (Exception)
 			{
 			}
+			if (stats == null)
+				stats = new DispatchStatistics();
 			stats.SystemStartTime = DateTime.Now;
 			return stats;
 		}
 
 		public void SaveStatistics(string sPath)
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(sPath));
-			XmlSerializer serializer = new XmlSerializer(typeof(DispatchStatistics));
-			using (TextWriter textWriter = new StreamWriter(sPath))
-			{
-				serializer.Serialize(textWriter, this);
-			}
+			Util.SaveXml(sPath, this);
 		}
 	}
 

@@ -50,18 +50,27 @@ namespace Pop3
 			m_reader = new StreamReader(stream, Encoding.ASCII);
 			m_writer = new StreamWriter(stream, Encoding.ASCII);
 			m_writer.NewLine = "\r\n";
-			Response();
 			try
 			{
-				Command("USER " + m_user);
-				Command("PASS " + m_password);
+				Response();
+				try
+				{
+					Command("USER " + m_user);
+					Command("PASS " + m_password);
+				}
+				catch (Pop3MessageException ex)
+				{
+					throw new Pop3LoginException(ex.ToString());
+				}
+				// "+OK 2 320": the count comes first.
+				MessageCount = Int32.Parse(Command("STAT").Split(' ')[1]);
 			}
-			catch (Pop3MessageException ex)
+			catch (Exception)
 			{
-				throw new Pop3LoginException(ex.ToString());
+				// The callers close only an inbox that opened.
+				m_tcp.Close();
+				throw;
 			}
-			// "+OK 2 320": the count comes first.
-			MessageCount = Int32.Parse(Command("STAT").Split(' ')[1]);
 			m_messageNumber = 0;
 		}
 
