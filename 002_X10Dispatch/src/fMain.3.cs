@@ -728,7 +728,7 @@ namespace X10Dispatch
         /// Posts the text with a local timestamp prefix, cut to MAX_TWITTER_MESSAGE_LEN. Failures and
         /// exceptions are only logged, never thrown to the caller.
         /// </summary>
-        private void TweetMessage(string AlertText)
+        public void TweetMessage(string AlertText)
         {
             Twitterizer.OAuthTokens t = new Twitterizer.OAuthTokens();
             t.AccessToken = Whiteboard._DispatchSettings.TwitterAccessToken;
