@@ -4,8 +4,8 @@ namespace X10Dispatch
 {
     public class AppFeature
     {
-        public string FeatureName;
-        public Int32 CommandID;
+        public string FeatureName { get; set; }
+        public Int32 CommandID { get; set; }
         public AppFeature() { }
         public AppFeature(string _FeatureName, Int32 _CommandID)
         {

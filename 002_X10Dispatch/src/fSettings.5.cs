@@ -563,7 +563,7 @@ namespace X10Dispatch
                             break;
 
                         case "X10Dispatch.Classes.EmailImageAction":
-                            tnDispatchAction = new TreeNode("EmailImage", 6, 6);
+                            tnDispatchAction = new TreeNode("Email Image", 6, 6);
                             break;
 
                         case "X10Dispatch.Classes.CountdownAction":
@@ -584,7 +584,7 @@ namespace X10Dispatch
                             break;
 
                         case "X10Dispatch.Classes.TTSMailCheckAction":
-                            tnDispatchAction = new TreeNode("TTS Mailcheck", 5, 5);
+                            tnDispatchAction = new TreeNode("TTS MailCheck", 5, 5);
                             break;
 
                         case "X10Dispatch.Classes.TTSMailSummaryAction":
@@ -601,6 +601,10 @@ namespace X10Dispatch
 
                         case "X10Dispatch.Classes.RunDispatcherScriptAction":
                             tnDispatchAction = new TreeNode("Run Dispatcher Script", 14, 14);
+                            break;
+
+                        case "X10Dispatch.Classes.ResetWebalertsAction":
+                            tnDispatchAction = new TreeNode("Reset WebAlerts", 5, 5);
                             break;
                     }
 
