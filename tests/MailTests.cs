@@ -42,7 +42,7 @@ public class MailTests
 	/// <summary>
 	/// aiosmtpd on a free port; Text is what it printed (every message it received).
 	/// </summary>
-	sealed class SmtpServer : IDisposable
+	internal sealed class SmtpServer : IDisposable
 	{
 		public int Port = FreePort();
 		Process p;
