@@ -184,6 +184,7 @@ public class SettingsDialogTests
 			Assert.Equal("Leave", tn.Text);
 			Assert.Equal(new string[] { "Arm", "Delay", "Reset WebAlerts" }, app.Ui(() => tn.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
 			Assert.Equal("Storm", app.Ui(() => C<ListView>(f, "lvCustomAlerts").Items[0].Text));
+			app.Ui(() => f.Close());
 		}
 	}
 
@@ -235,6 +236,7 @@ public class SettingsDialogTests
 			Assert.Contains("Subject: Settings check", smtp.Text);
 			Assert.Contains("To: owner@localhost", smtp.Text);
 			Assert.Equal("smtp.myisp.com", Settings.SMTPserver);
+			app.Ui(() => f.Close());
 		}
 	}
 }
