@@ -19,6 +19,7 @@ public sealed class ProgramHarness : IDisposable
 	public static string ResourcesDir { get { return Path.Combine(Dir, "_resources"); } }
 	public fMain Form;
 	private Thread thread;
+	private ApplicationContext context;
 
 	/// <summary>
 	/// Starts the program on the data files in place; prepare, when given, runs first (e.g. to
@@ -39,7 +40,9 @@ public sealed class ProgramHarness : IDisposable
 				Application.ThreadException += (s, e) => { error = e.Exception; loaded.Set(); };
 				Form = new fMain();
 				Form.Shown += (s, e) => loaded.Set();
-				Application.Run(Form);
+				// Application.Run(Form) runs this same context.
+				context = new ApplicationContext(Form);
+				Application.Run(context);
 			}
 			catch (Exception ex)
 			{
@@ -104,8 +107,22 @@ public sealed class ProgramHarness : IDisposable
 	{
 		if (thread.IsAlive)
 		{
-			Ui(() => Form.Close());
-			thread.Join(30000);
+			Form keeper = null;
+			Ui(() =>
+			{
+				// The windows the program opened go with it, as they do when its process ends.
+				foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+					if (f != Form && !f.InvokeRequired) f.Close();
+				// Mono drops a quit message posted to a destroyed main window, and a nested
+				// (modal) loop still unwinding may take it; a hidden window of the thread
+				// carries it until the loop ends.
+				keeper = new Form();
+				context.MainForm = keeper.Handle != IntPtr.Zero ? keeper : null;
+				Form.Close();
+				context.ExitThread();
+			});
+			for (int i = 0; i < 100 && !thread.Join(300); i++)
+				keeper.BeginInvoke(new Action(context.ExitThread));
 		}
 		// A process ends its file watchers when it exits; here the next program shares this
 		// process and its inotify instances.
