@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Xml.Serialization;
 
 namespace X10Dispatch
@@ -31,6 +32,26 @@ namespace X10Dispatch
 		public bool bFired = false;
 		[XmlIgnore]
 		public int iTicks = 0;
+
+		/// <summary>
+		/// Reads the page and tells whether the alert fires on it. sGrab is then iGrabLength
+		/// characters starting iGrabStart from the match (a negative start reaches back before it),
+		/// cut at the ends of the page.
+		/// </summary>
+		public bool ReadPage(out string sGrab)
+		{
+			string sPage;
+			using (WebClient wc = new WebClient())
+				sPage = wc.DownloadString(sUrl);
+			int iMatch = sPage.IndexOf(sSearchText);
+			sGrab = "";
+			if (bGrabText && iMatch >= 0)
+			{
+				int iStart = Math.Min(Math.Max(iMatch + iGrabStart, 0), sPage.Length);
+				sGrab = sPage.Substring(iStart, Math.Min(Math.Max(iGrabLength, 0), sPage.Length - iStart));
+			}
+			return (iMatch >= 0) == bContains;
+		}
 
 		public override string ToString()
 		{

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Net;
 using System.Windows.Forms;
 using X10Dispatch.Classes;
 
@@ -142,20 +141,9 @@ namespace X10Dispatch
 		{
 			try
 			{
-				string sPage;
-				using (WebClient wc = new WebClient())
-					sPage = wc.DownloadString(w.sUrl);
-				int iMatch = sPage.IndexOf(w.sSearchText);
-				if ((iMatch >= 0) != w.bContains)
+				string sGrab;
+				if (!w.ReadPage(out sGrab))
 					return;
-				// The grab is iGrabLength characters starting iGrabStart from the match (a negative
-				// start reaches back before it), cut at the ends of the page.
-				string sGrab = "";
-				if (w.bGrabText && iMatch >= 0)
-				{
-					int iStart = Math.Min(Math.Max(iMatch + w.iGrabStart, 0), sPage.Length);
-					sGrab = sPage.Substring(iStart, Math.Min(Math.Max(w.iGrabLength, 0), sPage.Length - iStart));
-				}
 				FireWebAlert(w, sGrab);
 			}
 			catch (Exception e)

@@ -602,21 +602,11 @@ namespace X10Dispatch
 			WebAlert w = WebAlertFromFields();
 			try
 			{
-				string sPage;
-				using (WebClient wc = new WebClient())
-					sPage = wc.DownloadString(w.sUrl);
-				int iMatch = sPage.IndexOf(w.sSearchText);
-				if ((iMatch >= 0) != w.bContains)
+				string sGrab;
+				if (!w.ReadPage(out sGrab))
 				{
 					MessageBox.Show("The page " + (w.bContains ? "does not contain" : "contains") + " the text, so the alert would not fire.", "Test Alert");
 					return;
-				}
-				// The grab as CheckWebAlert takes it: iGrabLength characters from iGrabStart after the match.
-				string sGrab = "";
-				if (w.bGrabText && iMatch >= 0)
-				{
-					int iStart = Math.Min(Math.Max(iMatch + w.iGrabStart, 0), sPage.Length);
-					sGrab = sPage.Substring(iStart, Math.Min(Math.Max(w.iGrabLength, 0), sPage.Length - iStart));
 				}
 				fWebAlertNotice fNotice = new fWebAlertNotice();
 				fNotice.SetAlertInfo(w.sDescription, sGrab, false);
