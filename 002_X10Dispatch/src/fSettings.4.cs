@@ -347,50 +347,17 @@ namespace X10Dispatch
 
             // Populate lists
             lvTriggers.Items.Clear();
-            System.Windows.Forms.ListViewItem item;
             // A null trigger list simply leaves the triggers view empty.
             if (fMain.Whiteboard._DispatchSettings.TriggerList != null)
             {
                 foreach (DispatchTrigger t in fMain.Whiteboard._DispatchSettings.TriggerList)
-                {
-                    // The sub-items must be added in the same order as the list view's columns:
-                    // transport, device, command, chime, chime-only, message, run command, image,
-                    // e-mail image.
-                    item = new System.Windows.Forms.ListViewItem(t.Transport);
-                    item.SubItems.Add(t.DeviceCode);
-                    item.SubItems.Add(t.Command);
-                    item.SubItems.Add(t.ChimeSound);
-                    item.SubItems.Add(t.ChimeOnly ? "True" : "False");
-                    item.SubItems.Add(t.AlertMessage);
-                    item.SubItems.Add(t.RunCommand);
-                    // Image index 0 means no image and is shown as a blank cell; for example,
-                    // index 2 is shown as "2".
-                    if (t.iImageIndex == 0) item.SubItems.Add(""); else item.SubItems.Add(t.iImageIndex.ToString());
-                    if (t.bEmailImage) item.SubItems.Add("Yes"); else item.SubItems.Add("");
-                    // The trigger object itself is kept in Tag so later handlers can reach it from
-                    // the selected row without parsing the cell text.
-                    item.Tag = t;
-                    lvTriggers.Items.Add(item);
-                }
+                    lvTriggers.Items.Add(TriggerItem(t));
             }
 
             if (fMain.Whiteboard._DispatchSettings.WebAlerts != null)
             {
                 foreach (WebAlert w in fMain.Whiteboard._DispatchSettings.WebAlerts)
-                {
-                    item = new ListViewItem(w.sDescription);
-                    // As with triggers, the WebAlert object rides in Tag; the sub-items follow the
-                    // alert columns in order.
-                    item.Tag = w;
-                    item.SubItems.Add(w.sUrl);
-                    item.SubItems.Add(w.bDisabled ? "Yes" : "");
-                    item.SubItems.Add(w.iTimerResolution.ToString());
-                    item.SubItems.Add(w.sSound);
-                    item.SubItems.Add(w.sMacroName);
-                    item.SubItems.Add(w.sActionName);
-                    item.SubItems.Add(w.bEmail.ToString());
-                    lvCustomAlerts.Items.Add(item);
-                }
+                    lvCustomAlerts.Items.Add(WebAlertItem(w));
             }
 
             PopulateChimeLists();

@@ -322,11 +322,7 @@ namespace X10Dispatch
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
 			if (DialogResult != DialogResult.OK)
-			{
-				FileLocations fl = X10Dispatch.Whiteboard._DispatchFileLocations;
-				fMain.Whiteboard._Schedules = (ScheduleCollection)Util.LoadXml(fl.XMLTimeTableFile, typeof(ScheduleCollection)) ?? new ScheduleCollection();
-				fMain.Whiteboard._ExtAppCollection = (ExtApplicationCollection)Util.LoadXml(fl.XMLExtAppsFile, typeof(ExtApplicationCollection)) ?? new ExtApplicationCollection();
-			}
+				fMain.Whiteboard.fMainInstance.LoadSchedulesAndExtApps();
 			base.OnFormClosed(e);
 		}
 
@@ -353,7 +349,10 @@ namespace X10Dispatch
 		#region "X10 Triggers"
 
 		/// <summary>
-		/// A trigger's row, its cells as the constructor fills them.
+		/// A trigger's row. The cells follow the list view's columns: transport, device, command,
+		/// chime, chime-only, message, run command, image (index 0, no image, is a blank cell),
+		/// e-mail image. The trigger itself is kept in Tag so later handlers can reach it from the
+		/// selected row without parsing the cell text.
 		/// </summary>
 		private ListViewItem TriggerItem(DispatchTrigger t)
 		{
@@ -509,6 +508,10 @@ namespace X10Dispatch
 
 		#region "WebAlerts"
 
+		/// <summary>
+		/// A web alert's row, its cells in the order of the alert columns; as with triggers, the
+		/// WebAlert itself rides in Tag.
+		/// </summary>
 		private ListViewItem WebAlertItem(WebAlert w)
 		{
 			ListViewItem item = new ListViewItem(new string[] { w.sDescription, w.sUrl, w.bDisabled ? "Yes" : "", w.iTimerResolution.ToString(),
