@@ -21,6 +21,14 @@ public sealed class ProgramHarness : IDisposable
 	private Thread thread;
 	private ApplicationContext context;
 
+	static ProgramHarness()
+	{
+		// Mono's inotify watcher keeps an instance open for each watcher started on an empty
+		// path, as the designer's four are, until the process ends: some 30 programs in one test
+		// process reach the per-user limit (128). Its polling watcher has no such limit.
+		Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "1");
+	}
+
 	/// <summary>
 	/// Starts the program on the data files in place; prepare, when given, runs first (e.g. to
 	/// write settings).
@@ -124,8 +132,8 @@ public sealed class ProgramHarness : IDisposable
 			for (int i = 0; i < 100 && !thread.Join(300); i++)
 				keeper.BeginInvoke(new Action(context.ExitThread));
 		}
-		// A process ends its file watchers when it exits; here the next program shares this
-		// process and its inotify instances.
+		// A process ends its file watchers when it exits; here they would go on watching for a
+		// closed window.
 		foreach (FieldInfo f in typeof(fMain).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 			if (f.FieldType == typeof(FileSystemWatcher) && Form != null)
 				((FileSystemWatcher)f.GetValue(Form)).Dispose();
