@@ -229,11 +229,12 @@ public class ImageTests
 			app.Call("ApplySettings");
 			Assert.True(app.Ui(() => timer.Enabled));
 
+			DateTime dtBefore = DateTime.Now;
 			app.Call("mnuiWebSync15After_Click", null, EventArgs.Empty);
 			DateTime dtNow = DateTime.Now, dtNext = dtNow.Date.AddHours(dtNow.Hour).AddMinutes(15);
 			if (dtNext <= dtNow) dtNext = dtNext.AddHours(1);
 			Assert.Equal(15, Settings.iSyncWebAlertsMinutes);
-			Assert.InRange(app.Ui(() => timer.Interval), dtNext.Subtract(dtNow).TotalMilliseconds - 3000, dtNext.Subtract(dtNow).TotalMilliseconds + 10);
+			Assert.InRange(app.Ui(() => timer.Interval), dtNext.Subtract(dtNow).TotalMilliseconds - 3000, dtNext.Subtract(dtBefore).TotalMilliseconds + 10);
 			app.Ui(() => Settings.WebAlerts[0].bDisabled = true);
 			app.Call("timerWebAlert_Tick", null, EventArgs.Empty);
 			Assert.Equal(5 * 60 * 1000, app.Ui(() => timer.Interval));

@@ -27,7 +27,14 @@ public sealed class ProgramHarness : IDisposable
 		// path, as the designer's four are, until the process ends: some 30 programs in one test
 		// process reach the per-user limit (128). Its polling watcher has no such limit.
 		Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "1");
+		// Xvfb resets when its last client leaves, and the first window's probe of the display
+		// leaves just before the real connection, which a busy machine then sees refused. A
+		// connection held for the whole run keeps the server up.
+		if (Environment.OSVersion.Platform == PlatformID.Unix) XOpenDisplay(IntPtr.Zero);
 	}
+
+	[System.Runtime.InteropServices.DllImport("libX11")]
+	private static extern IntPtr XOpenDisplay(IntPtr display);
 
 	/// <summary>
 	/// Starts the program on the data files in place; prepare, when given, runs first (e.g. to

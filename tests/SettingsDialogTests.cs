@@ -94,8 +94,8 @@ public class SettingsDialogTests
 				C<ComboBox>(f, "ddlSyncWebAlerts").Text = "20 Minutes After";
 				C<Button>(f, "btnSave").PerformClick();
 			});
-			ProgramHarness.WaitFor(() => app.Ui(() => Application.OpenForms.OfType<fSettings>().Count()) == 0, "the dialog to close");
-			Assert.True(app.Ui(() => app.Get<Timer>("timerTwitterKeepAlive").Enabled));
+			// The main window applies them once the dialog's loop has ended.
+			ProgramHarness.WaitFor(() => app.Ui(() => app.Get<Timer>("timerTwitterKeepAlive").Enabled), "the main window to apply the settings");
 			Assert.Equal(15 * 60000, app.Ui(() => app.Get<Timer>("timerTwitterKeepAlive").Interval));
 			DispatchSettings saved = new DispatchSettings();
 			saved.LoadSettings();

@@ -33,12 +33,15 @@ public class WebServerTests
 		l.Start();
 		int port = iPort = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop();
-		return new ProgramHarness(prepare: () =>
+		ProgramHarness app = new ProgramHarness(prepare: () =>
 		{
 			DispatchSettings s = new DispatchSettings { bRunWebServer = true, iWebServerPort = port, bWebPasswordProtect = false, EmailPopAddress = "127.0.0.1", EmailPopPort = 1 };
 			if (settings != null) settings(s);
 			s.SaveSettings();
 		});
+		// The server listens on its own thread, so a browser finds it a moment after the window opens.
+		ProgramHarness.WaitFor(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, "the web server to listen");
+		return app;
 	}
 
 	/// <summary>
