@@ -47,10 +47,7 @@ public class ImageTests
 	/// </summary>
 	static HttpListener Serve(Dictionary<string, byte[]> pages, Dictionary<string, int> hits, out string sBase)
 	{
-		TcpListener t = new TcpListener(IPAddress.Loopback, 0);
-		t.Start();
-		sBase = "http://127.0.0.1:" + ((IPEndPoint)t.LocalEndpoint).Port + "/";
-		t.Stop();
+		sBase = "http://127.0.0.1:" + ProgramHarness.FreePort() + "/";
 		HttpListener l = new HttpListener();
 		l.Prefixes.Add(sBase);
 		l.Start();

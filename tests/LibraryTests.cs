@@ -18,7 +18,7 @@ namespace X10Dispatch.Tests
 		/// <summary>
 		/// A client connection read line by line; every read gives up after 10 s instead of hanging.
 		/// </summary>
-		private class Wire : IDisposable
+		internal class Wire : IDisposable
 		{
 			public TcpClient cClient;
 			private StreamReader srReader;
@@ -77,20 +77,11 @@ namespace X10Dispatch.Tests
 			}
 		}
 
-		private static int FreePort()
-		{
-			TcpListener lListener = new TcpListener(IPAddress.Loopback, 0);
-			lListener.Start();
-			int iPort = ((IPEndPoint) lListener.LocalEndpoint).Port;
-			lListener.Stop();
-			return iPort;
-		}
-
 		[Fact]
 		public void Echo_SendsBackEachChunk_KeepsAnIdleClient_ClosesAfterThePeer()
 		{
 			EchoServer cEcho = new EchoServer();
-			cEcho.cServer.LocalPort = FreePort();
+			cEcho.cServer.LocalPort = ProgramHarness.FreePort();
 			cEcho.StartServer();
 			try
 			{
@@ -116,7 +107,7 @@ namespace X10Dispatch.Tests
 		public void Time_SendsTheUtcTimeThenCloses()
 		{
 			TimeServer cTime = new TimeServer();
-			cTime.cServer.LocalPort = FreePort();
+			cTime.cServer.LocalPort = ProgramHarness.FreePort();
 			cTime.StartServer();
 			try
 			{
@@ -136,7 +127,7 @@ namespace X10Dispatch.Tests
 		public void Telnet_WelcomesThenRaisesTheTypedLine()
 		{
 			TelnetServer cTelnet = new TelnetServer();
-			cTelnet.cServer.LocalPort = FreePort();
+			cTelnet.cServer.LocalPort = ProgramHarness.FreePort();
 			AutoResetEvent evChunk = new AutoResetEvent(false);
 			cTelnet.DataReceived += new TelnetServer.DataReceivedEventHandler(delegate (ThreadedClient sender, string Data) { evChunk.Set(); });
 			cTelnet.CommandReceived += new TelnetServer.CommandReceivedEventHandler(delegate (ThreadedClient sender, string Data) { sender.SendData("got [" + Data + "]\r\n"); });
@@ -168,7 +159,7 @@ namespace X10Dispatch.Tests
 		{
 			Directory.CreateDirectory(sRoot);
 			FTPServer cFTP = new FTPServer();
-			cFTP.cServer.LocalPort = FreePort();
+			cFTP.cServer.LocalPort = ProgramHarness.FreePort();
 			cFTP.ClientLogin += new FTPServer.ClientLoginEventHandler(delegate (ThreadedClient sender, ref FTPServer.FTPClient TFTPClient)
 			{
 				TFTPClient.Authenticated = TFTPClient.Username == "bob" && TFTPClient.Password == "secret";
@@ -328,7 +319,7 @@ namespace X10Dispatch.Tests
 		public void HTTP_Get_GoesThroughRequestReceivedToAResponse()
 		{
 			HTTPServer cHTTP = new HTTPServer();
-			cHTTP.LocalPort = FreePort();
+			cHTTP.LocalPort = ProgramHarness.FreePort();
 			string sAsked = null;
 			string sFrom = null;
 			cHTTP.RequestReceived += new HTTPServer.RequestReceivedEventHandler(delegate (ThreadedClient sender, HTTPServer.HTTPConnection TConnection, string sRemoteIP)
@@ -363,7 +354,7 @@ namespace X10Dispatch.Tests
 		public void StopServer_StopsAcceptingAndClosesItsClients()
 		{
 			EchoServer cEcho = new EchoServer();
-			cEcho.cServer.LocalPort = FreePort();
+			cEcho.cServer.LocalPort = ProgramHarness.FreePort();
 			cEcho.StartServer();
 			using (Wire wClient = new Wire(cEcho.cServer.LocalPort))
 			{

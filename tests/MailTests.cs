@@ -17,14 +17,6 @@ public class MailTests
 {
 	static DispatchSettings Settings { get { return fMain.Whiteboard._DispatchSettings; } }
 
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int iPort = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return iPort;
-	}
 
 	static bool Listening(int iPort)
 	{
@@ -44,7 +36,7 @@ public class MailTests
 	/// </summary>
 	internal sealed class SmtpServer : IDisposable
 	{
-		public int Port = FreePort();
+		public int Port = ProgramHarness.FreePort();
 		Process p;
 		StringBuilder sb = new StringBuilder();
 
@@ -70,7 +62,7 @@ public class MailTests
 	/// </summary>
 	sealed class Pop3Server : IDisposable
 	{
-		public int Port = FreePort();
+		public int Port = ProgramHarness.FreePort();
 		string sDir;
 
 		public Pop3Server(string sMessage)

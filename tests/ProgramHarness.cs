@@ -37,6 +37,18 @@ public sealed class ProgramHarness : IDisposable
 	private static extern IntPtr XOpenDisplay(IntPtr display);
 
 	/// <summary>
+	/// A loopback port that nothing listens on.
+	/// </summary>
+	public static int FreePort()
+	{
+		System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		int iPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return iPort;
+	}
+
+	/// <summary>
 	/// Starts the program on the data files in place; prepare, when given, runs first (e.g. to
 	/// write settings).
 	/// </summary>

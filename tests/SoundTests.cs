@@ -114,10 +114,7 @@ public class SoundTests
 	[Fact]
 	public void TheQuoteMenuFetchesTheQuotePageAndSpeaksTheQuote()
 	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		string sUrl = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
-		free.Stop();
+		string sUrl = "http://127.0.0.1:" + ProgramHarness.FreePort() + "/";
 		HttpListener web = new HttpListener();
 		web.Prefixes.Add(sUrl);
 		web.Start();

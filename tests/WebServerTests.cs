@@ -29,10 +29,7 @@ public class WebServerTests
 	/// </summary>
 	static ProgramHarness Start(out int iPort, Action<DispatchSettings> settings = null)
 	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = iPort = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
+		int port = iPort = ProgramHarness.FreePort();
 		ProgramHarness app = new ProgramHarness(prepare: () =>
 		{
 			DispatchSettings s = new DispatchSettings { bRunWebServer = true, iWebServerPort = port, bWebPasswordProtect = false, EmailPopAddress = "127.0.0.1", EmailPopPort = 1 };
@@ -40,7 +37,7 @@ public class WebServerTests
 			s.SaveSettings();
 		});
 		// The server listens on its own thread, so a browser finds it a moment after the window opens.
-		ProgramHarness.WaitFor(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, "the web server to listen");
+		using (new X10Dispatch.Tests.LibraryTests.Wire(port)) { }
 		return app;
 	}
 
