@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using X10Dispatch;
 using Xunit;
@@ -157,6 +158,24 @@ public class MailTests
 			Assert.Matches("(?i)content-disposition: attachment;.*filename=\"?Image1.jpg", smtp.Text);
 			// A JPEG starts with FF D8 FF, "/9j/" in base64.
 			Assert.Contains("/9j/", smtp.Text);
+		}
+	}
+
+	[Fact]
+	public void TwoPictureAlertsOfOneTriggerInARowBothCarryTheImage()
+	{
+		string sImage = Path.Combine(ProgramHarness.Dir, "test-camera.png");
+		using (Bitmap bmp = new Bitmap(16, 16)) bmp.Save(sImage);
+		using (SmtpServer smtp = new SmtpServer())
+		using (ProgramHarness app = StartArmed(smtp.Port))
+		{
+			Settings.Image1URL = sImage;
+			Settings.bEmailSpamPrevent = false;
+			Settings.TriggerList[0].bEmailImage = true;
+			Fire(app, "a1");
+			ProgramHarness.WaitFor(() => smtp.Text.Contains("END MESSAGE"), "the first picture e-mail");
+			Fire(app, "a1");
+			ProgramHarness.WaitFor(() => Regex.Matches(smtp.Text, "filename=\"?Image1.jpg").Count == 2, "the second picture e-mail");
 		}
 	}
 

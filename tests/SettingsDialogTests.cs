@@ -189,6 +189,35 @@ public class SettingsDialogTests
 	}
 
 	[Fact]
+	public void DeletingTheLastScheduleOrExternalApplicationLeavesTheOthers()
+	{
+		using (ProgramHarness app = new ProgramHarness())
+		{
+			fSettings f = Open(app);
+			app.Ui(() =>
+			{
+				foreach (string s in new string[] { "Morning", "Noon", "Evening" })
+				{
+					C<TextBox>(f, "txtScheduledEventDescription").Text = s;
+					Click(f, "btnScheduleAdd_Click");
+					C<TextBox>(f, "txtEAWindowTitle").Text = s;
+					Click(f, "btnEAAddApp_Click");
+				}
+				foreach (string[] sNames in new string[][] { new string[] { "lstScheduledEvents", "btnScheduleDelete_Click" }, new string[] { "lstExtApplications", "btnEADeleteApp_Click" } })
+				{
+					ListBox lst = C<ListBox>(f, sNames[0]);
+					lst.SelectedIndex = 2;
+					Click(f, sNames[1]);
+					Assert.Equal(1, lst.SelectedIndex);
+				}
+				Assert.Equal(new string[] { "Morning", "Noon" }, fMain.Whiteboard._Schedules.Cast<Schedule>().Select(s => s.EventDescription).ToArray());
+				Assert.Equal(new string[] { "Morning", "Noon" }, fMain.Whiteboard._ExtAppCollection.Cast<ExtApplication>().Select(a => a.AppName).ToArray());
+				f.Close();
+			});
+		}
+	}
+
+	[Fact]
 	public void CancelLeavesTheSavedSettingsAsTheyWere()
 	{
 		using (ProgramHarness app = new ProgramHarness())

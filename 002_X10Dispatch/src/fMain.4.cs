@@ -248,8 +248,9 @@ namespace X10Dispatch
 					}
 
 					// The attachment carries the cache file's creation, write and access times in
-					// its content disposition.
-					System.Net.Mail.Attachment data = new System.Net.Mail.Attachment(ImageFile, System.Net.Mime.MediaTypeNames.Application.Octet); 
+					// its content disposition. Disposed at the end of the try, sent or not, which
+					// closes the cache file for the next picture alert.
+					using System.Net.Mail.Attachment data = new System.Net.Mail.Attachment(ImageFile, System.Net.Mime.MediaTypeNames.Application.Octet); 
 					System.Net.Mime.ContentDisposition disposition = data.ContentDisposition; 
 					disposition.CreationDate = System.IO.File.GetCreationTime(ImageFile); 
 					disposition.ModificationDate = System.IO.File.GetLastWriteTime(ImageFile); 

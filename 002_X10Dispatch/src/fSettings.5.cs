@@ -418,9 +418,10 @@ namespace X10Dispatch
 
             ExtApplication ea = (ExtApplication)lstExtApplications.SelectedItem;
             // The list is unbound before the removal, and then rebound to the same shared
-            // collection.
+            // collection once the form's manager of it has dropped the old position.
             lstExtApplications.DataSource = null;
             fMain.Whiteboard._ExtAppCollection.Remove(ea);
+            ((CurrencyManager)BindingContext[fMain.Whiteboard._ExtAppCollection]).Refresh();
             lstExtApplications.DataSource = fMain.Whiteboard._ExtAppCollection;
 
             // And reset the form controls

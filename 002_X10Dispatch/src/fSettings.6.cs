@@ -700,6 +700,9 @@ namespace X10Dispatch
 			if (iIndex < 0)
 				return;
 			fMain.Whiteboard._Schedules.RemoveAt(iIndex);
+			// The collection raises no change events: the form's manager of it still has the old
+			// position, which binding again would select.
+			((CurrencyManager)BindingContext[fMain.Whiteboard._Schedules]).Refresh();
 			RebindSchedules(iIndex);
 		}
 
