@@ -93,6 +93,31 @@ public class CommandTests
 	}
 
 	[Fact]
+	public void RequestIpAnswersTheCheckersAddressOrThisComputersWithTheWebServerUrl()
+	{
+		string sBase;
+		byte[] page = System.Text.Encoding.ASCII.GetBytes("<html><body>Current IP Address: 10.1.2.3</body></html>");
+		using (System.Net.HttpListener l = ImageTests.Serve(new System.Collections.Generic.Dictionary<string, byte[]> { { "/ip", page } }, new System.Collections.Generic.Dictionary<string, int>(), out sBase))
+		using (ProgramHarness app = new ProgramHarness())
+		{
+			X10Dispatch.DispatchSettings ds = fMain.Whiteboard._DispatchSettings;
+			ds.bFirewalledIPmode = true;
+			ds.IPRequestWebpage = sBase + "ip";
+			ds.bRunWebServer = true;
+			ds.iWebServerPort = 8088;
+			Assert.Contains("IP Address : 10.1.2.3\r\nWeb Server : http://10.1.2.3:8088/", Type(app, "Request IP"));
+			ds.IPRequestWebpage = "http://127.0.0.1:" + ProgramHarness.FreePort() + "/ip";
+			Assert.Contains("IP request failed : ", Type(app, "request ip"));
+			ds.bFirewalledIPmode = false;
+			ds.bRunWebServer = false;
+			string sOwn = System.Net.Dns.GetHostByName(System.Net.Dns.GetHostName()).AddressList[0].ToString();
+			string sAnswer = Type(app, "request ip");
+			Assert.Contains("IP Address : " + sOwn, sAnswer);
+			Assert.DoesNotContain("http://", sAnswer);
+		}
+	}
+
+	[Fact]
 	public void MacrosSurviveARestartAndRunTheirActionsInOrderWithoutFreezingTheWindow()
 	{
 		Type[] types = { typeof(TTSMailSummaryAction), typeof(TTSMailCheckAction), typeof(DisarmAction), typeof(TweetAction),

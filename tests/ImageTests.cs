@@ -45,7 +45,7 @@ public class ImageTests
 	/// <summary>
 	/// Serves pages[path] on a free loopback port and counts the requests per path.
 	/// </summary>
-	static HttpListener Serve(Dictionary<string, byte[]> pages, Dictionary<string, int> hits, out string sBase)
+	internal static HttpListener Serve(Dictionary<string, byte[]> pages, Dictionary<string, int> hits, out string sBase)
 	{
 		sBase = "http://127.0.0.1:" + ProgramHarness.FreePort() + "/";
 		HttpListener l = new HttpListener();

@@ -530,6 +530,35 @@ namespace X10Dispatch
 				}
 			}
 
+			else if (CleanMessage == "request ip")
+			{
+				string sIPAnswer;
+				try
+				{
+					// Behind a firewall a web IP checker sees the outside address: the first one in
+					// its page. Otherwise the addresses this computer's name resolves to.
+					string sAddresses = "";
+					if (Whiteboard._DispatchSettings.bFirewalledIPmode)
+						using (WebClient wc = new WebClient())
+							sAddresses = System.Text.RegularExpressions.Regex.Match(wc.DownloadString(Whiteboard._DispatchSettings.IPRequestWebpage), @"\b\d{1,3}(\.\d{1,3}){3}\b").Value;
+					else
+						foreach (IPAddress ipa in Dns.GetHostByName(Dns.GetHostName()).AddressList)
+							sAddresses += (sAddresses.Length > 0 ? ", " : "") + ipa.ToString();
+					sIPAnswer = "IP Address : " + sAddresses + "\r\n";
+					if (Whiteboard._DispatchSettings.bRunWebServer)
+						sIPAnswer += "Web Server : http://" + sAddresses.Split(',')[0] + ":" + Whiteboard._DispatchSettings.iWebServerPort.ToString() + "/\r\n";
+				}
+				catch (Exception ex)
+				{
+					sIPAnswer = "IP request failed : " + ex.Message;
+				}
+				switch (MsgSource)
+				{
+					case CommandSource.Console: LogCommandEntered(sIPAnswer); break;
+					case CommandSource.Script: LogStatus(sIPAnswer); break;
+				}
+			}
+
 			else if (CleanMessage == "extnotes")
 			{
 				StreamReader NotesFileObject = File.OpenText(Whiteboard._DispatchSettings.sExternalNotes);
