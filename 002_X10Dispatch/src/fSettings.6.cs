@@ -637,6 +637,9 @@ namespace X10Dispatch
 		private void RebindSchedules(int iSelect)
 		{
 			lstScheduledEvents.DataSource = null;
+			// The collection raises no change events: the form's manager of it would still have the
+			// position from before a removal, which binding again selects.
+			((CurrencyManager)BindingContext[fMain.Whiteboard._Schedules]).Refresh();
 			lstScheduledEvents.DataSource = fMain.Whiteboard._Schedules;
 			lstScheduledEvents.SelectedIndex = Math.Min(iSelect, lstScheduledEvents.Items.Count - 1);
 		}
@@ -700,9 +703,6 @@ namespace X10Dispatch
 			if (iIndex < 0)
 				return;
 			fMain.Whiteboard._Schedules.RemoveAt(iIndex);
-			// The collection raises no change events: the form's manager of it still has the old
-			// position, which binding again would select.
-			((CurrencyManager)BindingContext[fMain.Whiteboard._Schedules]).Refresh();
 			RebindSchedules(iIndex);
 		}
 
