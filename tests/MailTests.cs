@@ -222,6 +222,11 @@ public class MailTests
 			Assert.False(client.NextEmail());
 			client.CloseConnection();
 			Assert.Throws<Pop3.Pop3LoginException>(() => new Pop3.Pop3Client("bob", "wrong", "127.0.0.1").OpenInbox());
+			// the web server's inbox preview shows the sender as text
+			Settings.EmailPopUsername = "bob";
+			Settings.EmailPopPassword = "secret";
+			Settings.EmailPopAddress = "127.0.0.1";
+			Assert.Contains("<TD>Alice &lt;alice@example.com&gt;</TD><TD>Hello Bob</TD>", (string)app.Call("GeneratePage", WebServer.x10dPageType.EmailPreview, "127.0.0.1", "/email_preview.htm"));
 		}
 	}
 

@@ -218,6 +218,69 @@ public class SettingsDialogTests
 	}
 
 	[Fact]
+	public void AFeatureIsAddedToTheSelectedApplicationAndNeedsANumericCommandId()
+	{
+		using (ProgramHarness app = new ProgramHarness())
+		{
+			fSettings f = Open(app);
+			ExtApplication ea = app.Ui(() =>
+			{
+				C<TextBox>(f, "txtEAFeatureName").Text = "Play";
+				C<TextBox>(f, "txtEAFeatureCommandID").Text = "32808";
+				// no application is selected yet: nothing is added
+				Click(f, "btnEAAddFeature_Click");
+				C<TextBox>(f, "txtEAWindowTitle").Text = "Player";
+				Click(f, "btnEAAddApp_Click");
+				C<ListBox>(f, "lstExtApplications").SelectedIndex = 0;
+				C<TextBox>(f, "txtEAFeatureName").Text = "Play";
+				C<TextBox>(f, "txtEAFeatureCommandID").Text = "32808";
+				Click(f, "btnEAAddFeature_Click");
+				C<TextBox>(f, "txtEAFeatureName").Text = "Next";
+				C<TextBox>(f, "txtEAFeatureCommandID").Text = "next";
+				return (ExtApplication)C<ListBox>(f, "lstExtApplications").SelectedItem;
+			});
+			Assert.Equal("Missing Required Information", ClickThroughMessageBox(app, f, "btnEAAddFeature_Click"));
+			app.Ui(() =>
+			{
+				C<ListBox>(f, "lstExtAppFeatures").SelectedIndex = 0;
+				C<TextBox>(f, "txtEAFeatureName").Text = "Pause";
+				C<TextBox>(f, "txtEAFeatureCommandID").Text = "pause";
+			});
+			Assert.Equal("Missing Required Information", ClickThroughMessageBox(app, f, "btnEAUpdateFeature_Click"));
+			AppFeature af = (AppFeature)Assert.Single(ea.AppFeatures);
+			Assert.Equal("Play", af.FeatureName);
+			Assert.Equal(32808, af.CommandID);
+			app.Ui(() => f.Close());
+		}
+	}
+
+	[Fact]
+	public void TheSensorAssociationDialogsSaveTheAddressKeptOrChosen()
+	{
+		using (ProgramHarness app = new ProgramHarness())
+		{
+			foreach (Type t in new Type[] { typeof(MotionLMSensorAlert), typeof(MotionRMWindowSensorAlert), typeof(MotionUIWindowSensorAlert), typeof(MotionUIWindowConfig) })
+			{
+				app.Ui(() =>
+				{
+					X10Dispatch.Whiteboard._DispatchTriggerBeingConfigured.Name = "Porch";
+					X10Dispatch.Whiteboard._DispatchTriggerBeingConfigured.Filename = "BB.5";
+					using (Form dlg = (Form)Activator.CreateInstance(t))
+					{
+						t.GetMethod("InitializeAssociation").Invoke(dlg, null);
+						t.GetMethod("btnSave_Click", Private).Invoke(dlg, new object[] { null, EventArgs.Empty });
+						Assert.Equal("BB.5", X10Dispatch.Whiteboard._DispatchUserConfig.SelectedAddress);
+						((RadioButton)t.GetField("rdNewAddress", Private).GetValue(dlg)).Checked = true;
+						((ComboBox)t.GetField("cbHousecodes", Private).GetValue(dlg)).SelectedIndex = 2;
+						t.GetMethod("btnSave_Click", Private).Invoke(dlg, new object[] { null, EventArgs.Empty });
+						Assert.Equal("CB.5", X10Dispatch.Whiteboard._DispatchUserConfig.SelectedAddress);
+					}
+				});
+			}
+		}
+	}
+
+	[Fact]
 	public void CancelLeavesTheSavedSettingsAsTheyWere()
 	{
 		using (ProgramHarness app = new ProgramHarness())

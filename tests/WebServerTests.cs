@@ -95,7 +95,8 @@ public class WebServerTests
 			Get(port, "/variables.json?Temp=22", out iStatus);
 			Assert.Equal(403, iStatus);
 			Assert.Equal("21", fMain.Whiteboard.Variables["Temp"]);
-			Get(port, "/nothere.htm", out iStatus);
+			// the 404 page shows the address asked for as text
+			Assert.Contains("/nothere.htm?a=1&amp;b=2", Get(port, "/nothere.htm?a=1&b=2", out iStatus));
 			Assert.Equal(404, iStatus);
 			// a kept-alive connection left idle still answers the browser's next request
 			using (TcpClient c = new TcpClient("127.0.0.1", port))
@@ -192,12 +193,13 @@ public class WebServerTests
 		using (ProgramHarness app = Start(out port, s => { s.bServeCustomWeb = true; s.Image1URL = sImage; }))
 		{
 			Assert.Equal("<html>my porch page</html>", Get(port, "/porch.htm"));
+			Assert.Equal("<html>my porch page</html>", Get(port, "/porch.htm?v=2"));
 			Assert.StartsWith("GIF89a", Get(port, "/logo.gif"));
 			Assert.StartsWith("\xFF\xD8", Get(port, "/image1.jpg"));
 			Get(port, "/image2.jpg", out iStatus);
 			Assert.Equal(404, iStatus);
 			fMain.Whiteboard._DispatchSettings.bServeCustomWeb = false;
-			Get(port, "/porch.htm", out iStatus);
+			Assert.Contains("/porch.htm?a=1&amp;b=2", Get(port, "/porch.htm?a=1&b=2", out iStatus));
 			Assert.Equal(404, iStatus);
 		}
 	}

@@ -47,7 +47,7 @@ namespace X10Dispatch
             this.rdNewAddress.Name = "rdNewAddress";
             this.rdNewAddress.Size = new System.Drawing.Size(88, 16);
             this.rdNewAddress.TabIndex = 0;
-            this.rdNewAddress.Text = "An &Existing address";
+            this.rdNewAddress.Text = "A &New address";
             this.rdNewAddress.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
             // rdExistingAddress
@@ -57,7 +57,7 @@ namespace X10Dispatch
             this.rdExistingAddress.Name = "rdExistingAddress";
             this.rdExistingAddress.Size = new System.Drawing.Size(80, 16);
             this.rdExistingAddress.TabIndex = 2;
-            this.rdExistingAddress.Text = "A &New address";
+            this.rdExistingAddress.Text = "An &Existing address";
             this.rdExistingAddress.Click += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
             // pbMotionSensor

@@ -51,12 +51,14 @@ namespace X10Dispatch
 				if (Whiteboard._DispatchTriggerBeingConfigured.Name == "Sensor Type: Security Panic") pbMotionSensor.Image = Resources.x10d;
 				if (Whiteboard._DispatchTriggerBeingConfigured.Name == "Sensor Type: Security Panic Switch") pbMotionSensor.Image = Resources.x10d;
 
-				tbKeycode.Text = sTestKeycode[1];
-				tbHousecode.Text = sTestKeycode[0].Remove(0,1);
-				cbUnitcodes.SelectedIndex = Util.SearchX10(cbUnitcodes,sTestKeycode[0].Substring(0,1) + "-");
-				cbKeycodes.SelectedIndex = Util.SearchX10(cbKeycodes,sTestKeycode[1]);
-				Whiteboard._DispatchUserConfig.NewAddress = true;
-				rdExistingAddress.Checked = true;
+                if (sTestKeycode.Length > 1) {
+				    tbKeycode.Text = sTestKeycode[1];
+				    tbHousecode.Text = sTestKeycode[0].Remove(0,1);
+				    cbUnitcodes.SelectedIndex = Util.SearchX10(cbUnitcodes,sTestKeycode[0].Substring(0,1) + "-");
+				    cbKeycodes.SelectedIndex = Util.SearchX10(cbKeycodes,sTestKeycode[1]);
+				    Whiteboard._DispatchUserConfig.NewAddress = false;
+				    rdExistingAddress.Checked = true;
+                }
 			}
 
 			return DateTime.Now;
@@ -89,17 +91,17 @@ namespace X10Dispatch
 		{
 			if (! Whiteboard._DispatchUserConfig.NewAddress)
 			{
-				if (cbUnitcodes.Text.ToUpper().Substring(0,1) != tbHousecode.Text.Substring(0,1).ToUpper())
+				if (! tbHousecode.Text.ToUpper().StartsWith(cbUnitcodes.Text.ToUpper().Substring(0,1)))
 				{
 					MessageBox.Show("House Code Mismatch");
 					cbUnitcodes.Focus();
 					return;
 				}
-				Whiteboard._DispatchUserConfig.SelectedAddress = tbHousecode.Text.ToUpper() + cbUnitcodes.Text.Substring(2,1) + "." + tbKeycode.Text;
+				Whiteboard._DispatchUserConfig.SelectedAddress = tbHousecode.Text.ToUpper() + cbUnitcodes.Text.Substring(0,1) + "." + tbKeycode.Text;
 			}
 			else
 			{
-				Whiteboard._DispatchUserConfig.SelectedAddress = cbHousecodes.Text + cbUnitcodes.Text.Substring(2,1) + "." + cbKeycodes.Text;
+				Whiteboard._DispatchUserConfig.SelectedAddress = cbHousecodes.Text + cbUnitcodes.Text.Substring(0,1) + "." + cbKeycodes.Text;
 			}
 			
 			DialogResult = DialogResult.OK;

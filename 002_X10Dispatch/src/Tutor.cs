@@ -67,7 +67,7 @@ namespace X10Dispatch
 			{
 				if (Whiteboard.TutorWindow.WindowState != System.Windows.Forms.FormWindowState.Minimized)
 				{
-					PepTabFlipBack();
+					Whiteboard.TutorWindow.Invoke(new System.Windows.Forms.MethodInvoker(PepTabFlipBack));
 					Thread.Sleep(5000);
 				}
 				

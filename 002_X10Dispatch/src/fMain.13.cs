@@ -215,7 +215,7 @@ for(i=0;i<16;i++)o+=('0'+(h[i>>2]>>>(i%4*8)&255).toString(16)).slice(-2);return 
 					TConnection.Response_Number = HTTPServer.ResponseCodes.Response_404;
 					TConnection.Response_Text = "Error";
 					TConnection.Response_ContentType = "text/html";
-					Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + TConnection.Request_Filename);
+					Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + HttpUtility.HtmlEncode(TConnection.Request_Filename));
 					return;
 				}
 			}

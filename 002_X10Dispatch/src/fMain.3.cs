@@ -110,15 +110,14 @@ namespace X10Dispatch
                         // sets bPowerOK again, so a restore alerts once.
                         if (!Whiteboard.bPowerOK)
                         {
-                            // In this branch the short restore tweet needs bPowerSendOnlyOffOn to
-                            // be set. The offline branch at line 63 does not check that setting.
-                            if (Whiteboard.bArmed && Whiteboard._DispatchSettings.bPowerSendOnlyOffOn && 
+                            // The short restore tweet is sent as the outage tweet is, whatever
+                            // bPowerSendOnlyOffOn says.
+                            if (Whiteboard.bArmed && bDontTweetIgnored && 
                                 Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                                 TweetMessage("Power is Online!");
 
-                            // The restore email is gated by the general bSendEmailAlerts setting,
-                            // not by bPowerSendEmail.
-                            if (!mnuiDisablePowerEmails.Checked && Whiteboard.bArmed && Whiteboard._DispatchSettings.bSendEmailAlerts)
+                            // The restore email depends on bPowerSendEmail, as the outage email does.
+                            if (!mnuiDisablePowerEmails.Checked && Whiteboard.bArmed && Whiteboard._DispatchSettings.bPowerSendEmail)
                             {
                                 SendEmailAlert("x10disp PowerAlert", "The Power has returned.",false);
                                 // After the restore email is sent, the power-email menu item is

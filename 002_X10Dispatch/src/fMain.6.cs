@@ -37,7 +37,7 @@ namespace X10Dispatch
                 TConnection.Response_Number = HTTPServer.ResponseCodes.Response_404;
                 TConnection.Response_Text = "Error";
                 TConnection.Response_ContentType = "text/html";
-                Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + TConnection.Request_Filename);
+                Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + System.Web.HttpUtility.HtmlEncode(TConnection.Request_Filename));
                 return;
             }
 
@@ -208,7 +208,7 @@ namespace X10Dispatch
             {
 
                 string loc = Util.GetProgramLocation();
-                sFileName = TConnection.Request_Filename.Substring(1);
+                sFileName = TConnection.Request_Filename.Split('?')[0].Substring(1);
                 sFileName = sFileName.Replace("/", "\\").ToLower();
 
                 if (Whiteboard._DispatchSettings.bTTSAnnounceWebRequests && (sFileName.EndsWith(".htm") || sFileName.EndsWith(".html")))
@@ -353,7 +353,7 @@ namespace X10Dispatch
                     TConnection.Response_Number = HTTPServer.ResponseCodes.Response_404;
                     TConnection.Response_Text = "Error";
                     TConnection.Response_ContentType = "text/html";
-                    Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + TConnection.Request_Filename);
+                    Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + System.Web.HttpUtility.HtmlEncode(TConnection.Request_Filename));
                     return;
                 }
 
@@ -364,7 +364,7 @@ namespace X10Dispatch
                 TConnection.Response_Number = HTTPServer.ResponseCodes.Response_404;
                 TConnection.Response_Text = "Error";
                 TConnection.Response_ContentType = "text/html";
-                Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + TConnection.Request_Filename);
+                Whiteboard.WebServerObj.SendHTTPResponse(cUserConnection, ref TConnection, Whiteboard.WebServerObj.Return404() + "\r\n" + System.Web.HttpUtility.HtmlEncode(TConnection.Request_Filename));
             }
 
         }

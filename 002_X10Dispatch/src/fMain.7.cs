@@ -110,7 +110,7 @@ namespace X10Dispatch
 								if (component.IsBody) {
 									string preview = WebParser.StripHTMLTags (pop.Body);
 									if (preview.Length > 300) preview = preview.Substring (0, 300);
-									page += "<TR><TD>" + pop.From + "</TD><TD>" + pop.Subject + "</TD><TD>" + preview + "</TD></TR>";
+									page += "<TR><TD>" + System.Web.HttpUtility.HtmlEncode (pop.From) + "</TD><TD>" + System.Web.HttpUtility.HtmlEncode (pop.Subject) + "</TD><TD>" + System.Web.HttpUtility.HtmlEncode (preview) + "</TD></TR>";
 									found = true;
 								}
 							}
@@ -118,7 +118,7 @@ namespace X10Dispatch
 						else {
 							string preview = WebParser.StripHTMLTags (pop.Body);
 							if (preview.Length > 300) preview = preview.Substring (0, 300);
-							page += "<TR><TD>" + pop.From + "</TD><TD>" + pop.Subject + "</TD><TD>" + preview + "</TD></TR>";
+							page += "<TR><TD>" + System.Web.HttpUtility.HtmlEncode (pop.From) + "</TD><TD>" + System.Web.HttpUtility.HtmlEncode (pop.Subject) + "</TD><TD>" + System.Web.HttpUtility.HtmlEncode (preview) + "</TD></TR>";
 						}
 					}
 					pop.CloseConnection ();
@@ -512,21 +512,21 @@ namespace X10Dispatch
 				page += "\t\t<meta name=\"ProgId\" content=\"x10dispatcher\">";
 				page += "\t\t<meta name=\"Originator\" content=\"x10dispatcher\">";
 				if (urlParams["ImageIndex"] != null && urlParams["RefreshSeconds"] != null)
-					page += "     <meta http-equiv='Refresh' content='" + urlParams["RefreshSeconds"].ToString () + "'>";
+					page += "     <meta http-equiv='Refresh' content='" + System.Web.HttpUtility.HtmlEncode (urlParams["RefreshSeconds"].ToString ()) + "'>";
 				page += " <style type=\"text/css\">a { text-decoration:none; font-weight: bold; color: " + Whiteboard._DispatchSettings.WebLinkColor + "; } a:hover { text-decoration:underline; color: " + Whiteboard._DispatchSettings.WebLinkHoverColor + "; } </style>\r\n";
 				page += " <style type=\"text/css\">body { font-family:Arial; font-size:10pt; background-color: " + Whiteboard._DispatchSettings.WebBackgroundHTMLColor + "; color: " + Whiteboard._DispatchSettings.WebTextHTMLColor + "} </style>\r\n";
 				page += "\t</head>";
 				page += "\t<body>";
 				if (urlParams["ImageIndex"] != null) {
-					page += "Monitoring Dispatch Image " + urlParams["ImageIndex"].ToString ();
-					if (urlParams["RefreshSeconds"] != null) page += " with Refresh of " + urlParams["RefreshSeconds"].ToString () + " seconds";
+					page += "Monitoring Dispatch Image " + System.Web.HttpUtility.HtmlEncode (urlParams["ImageIndex"].ToString ());
+					if (urlParams["RefreshSeconds"] != null) page += " with Refresh of " + System.Web.HttpUtility.HtmlEncode (urlParams["RefreshSeconds"].ToString ()) + " seconds";
 					page += ".<br><br>";
 				}
 				if (urlParams["ImageIndex"] == null) {
 					page += "Invalid Request.  Sample URL : viewimage.htm?ImageIndex=1&RefreshReconds=30><br><br>";
 				}
 				else {
-					string imageIndex = urlParams["ImageIndex"].ToString ();
+					string imageIndex = System.Web.HttpUtility.HtmlEncode (System.Web.HttpUtility.UrlEncode (urlParams["ImageIndex"].ToString ()));
 					page += "<img src=\"/image" + imageIndex + ".jpg\"><br><br>Refresh this Image Every : <br>";
 					page += "<a href='viewimage.htm?ImageIndex=" + imageIndex + "&RefreshSeconds=5'>5 seconds</a>&nbsp&nbsp";
 					page += "<a href='viewimage.htm?ImageIndex=" + imageIndex + "&RefreshSeconds=10'>10 seconds</a>&nbsp&nbsp";

@@ -238,15 +238,19 @@ namespace X10Dispatch
 
         private void btnEAAddFeature_Click(object sender, EventArgs e)
         {
-            if ((txtEAFeatureName.Text == "") || (txtEAFeatureCommandID.Text == ""))
+            if (this.lstExtApplications.SelectedItem == null)
+                return;
+
+            // A CommandID that is not a whole number counts as missing.
+            int iCommandID;
+            if ((txtEAFeatureName.Text == "") || !Int32.TryParse(txtEAFeatureCommandID.Text, out iCommandID))
             {
                 MessageBox.Show("You are required to enter both a FeatureName and CommandID", "Missing Required Information");
                 return;
             }
             else
             {
-                // Int32.Parse throws a FormatException on a CommandID that is not a whole number.
-                AppFeature newFeature = new AppFeature(txtEAFeatureName.Text, Int32.Parse(txtEAFeatureCommandID.Text));
+                AppFeature newFeature = new AppFeature(txtEAFeatureName.Text, iCommandID);
                 //And our ExtApp..
                 ExtApplication ea = (ExtApplication)this.lstExtApplications.SelectedItem;
                 ea.AppFeatures.Add(newFeature);
@@ -307,8 +311,9 @@ namespace X10Dispatch
                 return;
 
 
-            // Check that we've entered the require fields
-            if ((txtEAFeatureName.Text == "") || (txtEAFeatureCommandID.Text == ""))
+            // Check that we've entered the require fields; a CommandID that is not a whole number counts as missing
+            int iCommandID;
+            if ((txtEAFeatureName.Text == "") || !Int32.TryParse(txtEAFeatureCommandID.Text, out iCommandID))
             {
                 MessageBox.Show("You are required to enter both a FeatureName and CommandID", "Missing Required Information");
                 return;
@@ -322,7 +327,7 @@ namespace X10Dispatch
             // The selected feature object is edited in place, so the application's collection
             // already holds the new values before the rebind.
             selectedAppFeature.FeatureName = txtEAFeatureName.Text;
-            selectedAppFeature.CommandID = Int32.Parse(txtEAFeatureCommandID.Text);
+            selectedAppFeature.CommandID = iCommandID;
 
             // The source is cleared and set again so the list redraws the edited name.
             this.lstExtAppFeatures.DataSource = null;
