@@ -27,6 +27,7 @@ namespace X10Dispatch
             }
             catch (Exception ex)
             {
+                fMain.Whiteboard.fMainInstance.LogStatus("Error in SendEmail() : " + ex.Message);
             }
         }
         /// <summary>
@@ -60,7 +61,7 @@ namespace X10Dispatch
             }
             catch (Exception ex)
             {
-
+                fMain.Whiteboard.fMainInstance.LogStatus("Error in SendEmailAuth() : " + ex.Message);
             }
         }
     }

@@ -471,16 +471,19 @@ namespace X10Dispatch
                 if (drSave == DialogResult.OK)
                 {
                     sFileName = dlgSave.FileName;
-                    // The format is picked from the end of the file name, compared
-                    // case-sensitively. A name matching none of the three endings is not written,
-                    // and any save error is swallowed without a message.
-                    if (sFileName.EndsWith("jpg") || sFileName.EndsWith("jpeg")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Jpeg);
-                    if (sFileName.EndsWith("gif")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Gif);
-                    if (sFileName.EndsWith("bmp")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Bmp);
+                    String sLowerName = sFileName.ToLower();
+                    // The format is picked from the end of the file name, in any case. A name
+                    // matching none of the three endings is not written, and a message says so,
+                    // as it does for a save error.
+                    if (sLowerName.EndsWith("jpg") || sLowerName.EndsWith("jpeg")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Jpeg);
+                    else if (sLowerName.EndsWith("gif")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Gif);
+                    else if (sLowerName.EndsWith("bmp")) this.pictureBox1.Image.Save(sFileName, ImageFormat.Bmp);
+                    else MessageBox.Show("The file name must end in .jpg, .jpeg, .gif or .bmp.", "Image not saved");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Image not saved");
             }
         }
 
@@ -495,7 +498,9 @@ namespace X10Dispatch
 
         private void mnuiRefreshNow_Click(object sender, EventArgs e)
         {
+            Image imgOld = this.pictureBox1.Image;
             this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);            
+            imgOld.Dispose();
             // This sizes the window to the picture's natural size, whatever zoom is checked.
             this.SetClientSizeCore(this.pictureBox1.Image.Width, this.pictureBox1.Image.Height);
         }
@@ -562,8 +567,13 @@ namespace X10Dispatch
                 }
 
                 // The window is not resized here, so the zoom set by the user carries over to each
-                // new picture.
-                if (img != null) this.pictureBox1.Image = img;
+                // new picture. The picture it replaces is disposed.
+                if (img != null)
+                {
+                    Image imgOld = this.pictureBox1.Image;
+                    this.pictureBox1.Image = img;
+                    imgOld.Dispose();
+                }
             }
             catch { }
         }
@@ -580,7 +590,9 @@ namespace X10Dispatch
             try
             {
                 // Each zoom reloads the source first, so the size is based on the current picture.
+                Image imgOld = this.pictureBox1.Image;
                 this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);
+                imgOld.Dispose();
                 this.SetClientSizeCore(this.pictureBox1.Image.Width * 2, this.pictureBox1.Image.Height * 2);
             }
             catch
@@ -599,7 +611,9 @@ namespace X10Dispatch
             this.mnuiZoom75pct.Checked = false;
             try
             {
+                Image imgOld = this.pictureBox1.Image;
                 this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);
+                imgOld.Dispose();
                 this.SetClientSizeCore(this.pictureBox1.Image.Width, this.pictureBox1.Image.Height);
             }
             catch
@@ -624,7 +638,9 @@ namespace X10Dispatch
             this.mnuiZoom50pct.Checked = false;
             try
             {
+                Image imgOld = this.pictureBox1.Image;
                 this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);
+                imgOld.Dispose();
                 // The cast drops fractions: 640x480 gives 480x360, and a width of 333 gives 249.
                 this.SetClientSizeCore((int)(this.pictureBox1.Image.Width * 0.75), (int)(this.pictureBox1.Image.Height * 0.75));
             }
@@ -643,7 +659,9 @@ namespace X10Dispatch
             this.mnuiZoom75pct.Checked = false;
             try
             {
+                Image imgOld = this.pictureBox1.Image;
                 this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);
+                imgOld.Dispose();
                 this.SetClientSizeCore((int)(this.pictureBox1.Image.Width * 0.5), (int)(this.pictureBox1.Image.Height * 0.5));
             }
             catch
@@ -661,7 +679,9 @@ namespace X10Dispatch
             this.mnuiZoom75pct.Checked = false;
             try
             {
+                Image imgOld = this.pictureBox1.Image;
                 this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);
+                imgOld.Dispose();
                 // At 25%, an image under 4 pixels on a side gives a client size of zero on that
                 // side.
                 this.SetClientSizeCore((int)(this.pictureBox1.Image.Width * 0.25), (int)(this.pictureBox1.Image.Height * 0.25));

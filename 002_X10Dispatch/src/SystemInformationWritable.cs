@@ -54,7 +54,7 @@ namespace X10Dispatch
 
 			public static RECT FromXYWH(int x_, int y_, int width_, int height_)
 			{
-				return new RECT(x_,y_,x_+height_,y_+width_);
+				return new RECT(y_,x_,x_+width_,y_+height_);
 			}
 
 			public Size Size 

@@ -15,6 +15,7 @@ namespace X10Dispatch
 			if (Whiteboard._DispatchSettings.SuppressTips) return;
 
 			XmlDocument xmlDoc = new XmlDocument(); 
+			Thread oldThread = DataLookupThread;
 			DataLookupThread = new Thread(new ThreadStart(Tutor.pickTip));
 			DataLookupThread.IsBackground = true;
 			DataLookupThread.Name = "x10dTutor";
@@ -43,10 +44,10 @@ namespace X10Dispatch
 
 				try
 				{
-					if (DataLookupThread.IsAlive) 
+					if (oldThread != null && oldThread.IsAlive) 
 					{
-						DataLookupThread.Interrupt();
-						DataLookupThread.Join();
+						oldThread.Interrupt();
+						oldThread.Join();
 					}
 				}
 				catch 

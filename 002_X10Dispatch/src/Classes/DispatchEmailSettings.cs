@@ -20,11 +20,12 @@ namespace X10Dispatch.Classes
 				UriBuilder uri = new UriBuilder(Whiteboard._DispatchFileLocations.XMLEmailSettingsFile);
 				string path = Uri.UnescapeDataString(uri.Path);
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchEmailSettings));
-				TextReader textReader = new StreamReader(path);
-				object obj = deserializer.Deserialize(textReader);
-				DispatchEmailSettings DispatchXMLObject = (DispatchEmailSettings)obj;
-				textReader.Close();
-				return DispatchXMLObject;
+				using (TextReader textReader = new StreamReader(path))
+				{
+					object obj = deserializer.Deserialize(textReader);
+					DispatchEmailSettings DispatchXMLObject = (DispatchEmailSettings)obj;
+					return DispatchXMLObject;
+				}
 			}
 		}
 		#endregion 

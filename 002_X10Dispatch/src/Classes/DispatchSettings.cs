@@ -21,11 +21,12 @@ namespace X10Dispatch.Classes
 				UriBuilder uri = new UriBuilder(Whiteboard._DispatchFileLocations.XMLSettingsFile);
 				string path = Uri.UnescapeDataString(uri.Path);
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchSettings));
-				TextReader textReader = new StreamReader(path);
-				object obj = deserializer.Deserialize(textReader);
-				DispatchSettings DispatchXMLObject = (DispatchSettings)obj;
-				textReader.Close();
-				return DispatchXMLObject;
+				using (TextReader textReader = new StreamReader(path))
+				{
+					object obj = deserializer.Deserialize(textReader);
+					DispatchSettings DispatchXMLObject = (DispatchSettings)obj;
+					return DispatchXMLObject;
+				}
 			}
 		}
 		#endregion 
@@ -83,10 +84,11 @@ namespace X10Dispatch.Classes
 		{
 			lock (einstellungenLock) {
 				XmlSerializer serializer;
-				TextWriter textWriter = new StreamWriter(Whiteboard._DispatchFileLocations.XMLSettingsFile);
-				serializer = new XmlSerializer(typeof(DispatchSettings));
-				serializer.Serialize(textWriter, this);
-				textWriter.Close();
+				using (TextWriter textWriter = new StreamWriter(Whiteboard._DispatchFileLocations.XMLSettingsFile))
+				{
+					serializer = new XmlSerializer(typeof(DispatchSettings));
+					serializer.Serialize(textWriter, this);
+				}
 			}
 		}
 

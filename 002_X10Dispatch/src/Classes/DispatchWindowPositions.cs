@@ -21,11 +21,12 @@ namespace X10Dispatch.Classes
 				UriBuilder uri = new UriBuilder(Whiteboard._DispatchFileLocations.XMLWindowPositionsFile);
 				string path = Uri.UnescapeDataString(uri.Path);
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchWindowPositions));
-				TextReader textReader = new StreamReader(path);
-				object obj = deserializer.Deserialize(textReader);
-				DispatchWindowPositions DispatchXMLObject = (DispatchWindowPositions)obj;
-				textReader.Close();
-				return DispatchXMLObject;
+				using (TextReader textReader = new StreamReader(path))
+				{
+					object obj = deserializer.Deserialize(textReader);
+					DispatchWindowPositions DispatchXMLObject = (DispatchWindowPositions)obj;
+					return DispatchXMLObject;
+				}
 			}
 		}
 		#endregion 

@@ -46,11 +46,12 @@ namespace X10Dispatch.Classes
 				UriBuilder uri = new UriBuilder(Whiteboard._DispatchRegistry.InstallLocation + @"\_resources\FileLocations.xml");
 				string path = Uri.UnescapeDataString(uri.Path);
 				XmlSerializer deserializer = new XmlSerializer(typeof(FileLocations));
-				TextReader textReader = new StreamReader(path);
-				object obj = deserializer.Deserialize(textReader);
-				FileLocations XMLObject = (FileLocations)obj;
-				textReader.Close();
-				return XMLObject;
+				using (TextReader textReader = new StreamReader(path))
+				{
+					object obj = deserializer.Deserialize(textReader);
+					FileLocations XMLObject = (FileLocations)obj;
+					return XMLObject;
+				}
 			}
 		}
 
