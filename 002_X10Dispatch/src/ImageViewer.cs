@@ -501,8 +501,13 @@ namespace X10Dispatch
             Image imgOld = this.pictureBox1.Image;
             this.pictureBox1.Image = ImageUtil.ImageURIToImage(this._URI);            
             imgOld.Dispose();
-            // This sizes the window to the picture's natural size, whatever zoom is checked.
+            // This sizes the window to the picture's natural size, so 1X is checked.
             this.SetClientSizeCore(this.pictureBox1.Image.Width, this.pictureBox1.Image.Height);
+            this.mnuiZoom25pct.Checked = false;
+            this.mnuiZoom1x.Checked = true;
+            this.mnuiZoom2x.Checked = false;
+            this.mnuiZoom50pct.Checked = false;
+            this.mnuiZoom75pct.Checked = false;
         }
 
         private void mnuiRefresh1Sec_Click(object sender, EventArgs e)

@@ -32,7 +32,7 @@ namespace X10Dispatch
 			bool IsPepTipTip = false;
 			if (root.LastChild.Name == "Pep")
 			{
-				if (root.LastChild.Value == "0")
+				if (root.LastChild.InnerText == "0")
 				{
 					IsPepTipTip = true;
 				}

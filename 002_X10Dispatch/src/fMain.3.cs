@@ -665,6 +665,7 @@ namespace X10Dispatch
                                 pFile.StartInfo.FileName = Whiteboard._DispatchSettings.strLaunchFileName;
                                 
                                 pFile.Start();
+                                pFile.Dispose();
                              }
 
                             //AppControl

@@ -261,7 +261,9 @@ namespace X10Dispatch
 
 				catch(Exception e)
 				{
-					LogStatus("Error in SendEmailAlert() : " + e.InnerException);
+					LogStatus("Error in SendPictureAlert() : " + e.Message + (e.InnerException == null ? "" : " : " + e.InnerException.Message));
+					Cursor.Current = TempCursor;
+					return;
 				}
 				LogStatus("Picture Alert Dispatched.");
 				Cursor.Current = TempCursor;
@@ -301,7 +303,7 @@ namespace X10Dispatch
 
 			catch(Exception e)
 			{
-				LogStatus("Error in SendEmailAlert() : " + e.InnerException);
+				LogStatus("Error in SendEmailAlert() : " + e.Message + (e.InnerException == null ? "" : " : " + e.InnerException.Message));
 			}
 
 			Cursor.Current = TempCursor;
@@ -598,8 +600,9 @@ namespace X10Dispatch
 							LogCommandEntered("X10 Command Sent.");
 						}
 
-						catch
+						catch (Exception ex)
 						{
+							LogCommandEntered("X10 Command not sent : " + ex.Message);
 						}
 					}
 				}

@@ -359,7 +359,9 @@ namespace X10Dispatch
 
             }
 
-            catch (Exception)
+            // Once the 200 header is built and sent, an error is not answered with a 404 on the
+            // same connection: it goes up to ThreadedClient's read loop, which closes it.
+            catch (Exception) when (sHeaderBuffer == "")
             {
                 TConnection.Response_Number = HTTPServer.ResponseCodes.Response_404;
                 TConnection.Response_Text = "Error";

@@ -95,8 +95,8 @@ namespace X10Dispatch
 				page += "\t</head>";
 				page += "\t<body>";
 				page += "<font size=\"+1\"><b>Email Inbox as of : " + DateTime.Now.ToShortDateString () + " " + DateTime.Now.ToLongTimeString () + " :</b></font><br><br>";
+				Pop3.Pop3Client pop = new Pop3.Pop3Client (Whiteboard._DispatchSettings.EmailPopUsername, Whiteboard._DispatchSettings.EmailPopPassword, Whiteboard._DispatchSettings.EmailPopAddress);
 				try {
-					Pop3.Pop3Client pop = new Pop3.Pop3Client (Whiteboard._DispatchSettings.EmailPopUsername, Whiteboard._DispatchSettings.EmailPopPassword, Whiteboard._DispatchSettings.EmailPopAddress);
 					pop.OpenInbox ();
 					page += "Inbox Message Count : " + pop.MessageCount.ToString () + "<br><br>";
 					page += "<TABLE id=\"Table1\" cellSpacing=\"1\" cellPadding=\"1\" width=\"100%\" border=\"1\">";
@@ -125,6 +125,8 @@ namespace X10Dispatch
 				}
 				catch (Exception ex) {
 					page += "<TR><TD>" + ex.ToString () + "</TD></TR>";
+					// An inbox that opened is closed here too; one that did not is closed already.
+					try { pop.CloseConnection (); } catch { }
 				}
 				page += "</TABLE>";
 				page += " </body>";
@@ -153,7 +155,7 @@ namespace X10Dispatch
 				if (Whiteboard._DispatchSettings.bEnableImagePanel) extraLinks += "  <A HREF=\"images.htm\">[Images]</A>\r\n";
 				if (Whiteboard._DispatchSettings.bWebMacroEnable) {
 					extraLinks += "  <A HREF=\"macros.htm\">[Run Macros]</A>\r\n";
-					if (Whiteboard._DispatchSettings.bWebUnsecuredLocal || sRemoteIP.StartsWith (Whiteboard._DispatchSettings.sUnsecuredLocalPrefix)) {
+					if (! Whiteboard._DispatchSettings.bWebDisableControlPad && (! Whiteboard._DispatchSettings.bWebMacroProtect || IsUnsecuredLocal (sRemoteIP))) {
 						extraLinks += "  <A HREF=\"controlpad.htm\">[ControlPad]</A>\r\n";
 					}
 				}
@@ -283,8 +285,10 @@ namespace X10Dispatch
 								page += notesText;
 							}
 						}
+						else page += "<hr>The External Notes file was not found<br>";
 					}
-					catch (Exception) {
+					catch (Exception ex) {
+						page += "<hr>Unable to read the External Notes file : " + ex.Message + "<br>";
 					}
 				}
 				page += "<BR>" + Whiteboard._DispatchSettings.sWebCustomFooter;
@@ -431,8 +435,10 @@ namespace X10Dispatch
 								page += notesText;
 							}
 						}
+						else page += "<hr>The External Notes file was not found<br>";
 					}
-					catch (Exception) {
+					catch (Exception ex) {
+						page += "<hr>Unable to read the External Notes file : " + ex.Message + "<br>";
 					}
 				}
 				else {

@@ -34,9 +34,9 @@ namespace X10Dispatch.Classes
 		public static void SpeakMailbox(bool bSummary)
 		{
 			X10Dispatch.DispatchSettings s = fMain.Whiteboard._DispatchSettings;
+			Pop3.Pop3Client pop = new Pop3.Pop3Client(s.EmailPopUsername, s.EmailPopPassword, s.EmailPopAddress);
 			try
 			{
-				Pop3.Pop3Client pop = new Pop3.Pop3Client(s.EmailPopUsername, s.EmailPopPassword, s.EmailPopAddress);
 				pop.OpenInbox();
 				string sText = "You have " + pop.MessageCount.ToString() + " e-mail messages.";
 				while (bSummary && pop.NextEmail())
@@ -47,6 +47,8 @@ namespace X10Dispatch.Classes
 			catch (Exception ex)
 			{
 				fMain.Whiteboard.fMainInstance.LogStatus("TTS Mail Check could not read the inbox : " + ex.Message);
+				// An inbox that opened is closed here too; one that did not is closed already.
+				try { pop.CloseConnection(); } catch { }
 			}
 		}
 	}

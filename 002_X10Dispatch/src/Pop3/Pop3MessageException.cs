@@ -18,6 +18,7 @@ namespace Pop3
         }
         public Pop3MessageException(string exceptionString, System.Exception ex):base(exceptionString,ex)
         {
+            m_exceptionString = exceptionString;
         }
         /// <summary>
         /// This returns only the string given to the constructor, not the base message or the stack
