@@ -664,6 +664,7 @@ namespace X10Dispatch
                                 pFile.StartInfo.FileName = Whiteboard._DispatchSettings.strLaunchFileName;
                                 
                                 pFile.Start();
+                                pFile.Dispose();
                              }
 
                             //AppControl
