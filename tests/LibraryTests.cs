@@ -143,6 +143,11 @@ namespace X10Dispatch.Tests
 					Assert.True(evChunk.WaitOne(10000));
 					wClient.Send("\r\n");
 					Assert.Equal("got [status]", wClient.Line());
+					// As a line-mode client sends it: each line whole, with its break.
+					wClient.Send("dir\r\n");
+					Assert.Equal("got [dir]", wClient.Line());
+					wClient.Send("ls\r\n");
+					Assert.Equal("got [ls]", wClient.Line());
 				}
 			}
 			finally
@@ -240,6 +245,8 @@ namespace X10Dispatch.Tests
 					Assert.Equal("uploaded\r\n", File.ReadAllText(Path.Combine(sRoot, "sub", "b.txt")));
 					Assert.Equal("b.txt\r\n", Transfer(wClient, "NLST", null));
 					Assert.Equal("uploaded\r\n", Transfer(wClient, "RETR b.txt", null));
+					Assert.StartsWith("350 ", wClient.Cmd("REST 4"));
+					Assert.Equal("aded\r\n", Transfer(wClient, "RETR b.txt", null));
 					Assert.StartsWith("350 ", wClient.Cmd("RNFR b.txt"));
 					Assert.StartsWith("250 ", wClient.Cmd("RNTO c.txt"));
 					Assert.True(File.Exists(Path.Combine(sRoot, "sub", "c.txt")));
@@ -273,9 +280,10 @@ namespace X10Dispatch.Tests
 				File.WriteAllText(Path.Combine(sRoot, "a.txt"), "12345");
 				using (Wire wClient = LogIn(cFTP))
 				{
+					Assert.Equal("530 Please login with USER and PASS.", wClient.Cmd("DELE a.txt"));
 					Assert.Equal("530 Login incorrect.", wClient.Cmd("PASS wrong"));
-					Assert.StartsWith("501 ", wClient.Cmd("RETR a.txt"));
-					Assert.StartsWith("500 ", wClient.Cmd("DELE a.txt"));
+					Assert.Equal("530 Please login with USER and PASS.", wClient.Cmd("RETR a.txt"));
+					Assert.Equal("530 Please login with USER and PASS.", wClient.Cmd("DELE a.txt"));
 					Assert.True(File.Exists(Path.Combine(sRoot, "a.txt")));
 				}
 			}
@@ -287,7 +295,7 @@ namespace X10Dispatch.Tests
 		}
 
 		[Fact]
-		public void FTP_PathsOutsideTheRoot_AreRefused()
+		public void FTP_PathsOutsideTheRootAndOtherHosts_AreRefused()
 		{
 			string sTop = Path.Combine(Path.GetTempPath(), "ftp-" + Guid.NewGuid().ToString("N"));
 			FTPServer cFTP = StartFTP(Path.Combine(sTop, "root"));
@@ -304,6 +312,8 @@ namespace X10Dispatch.Tests
 					Assert.StartsWith("501 ", wClient.Cmd("RETR ..\\outside.txt"));
 					Assert.StartsWith("550 ", wClient.Cmd("DELE ..\\outside.txt"));
 					Assert.StartsWith("550 ", wClient.Cmd("MKD ..\\made"));
+					// The data connection goes back to the client's own address only.
+					Assert.Equal("501 Invalid PORT command.", wClient.Cmd("PORT 127,0,0,2,200,10"));
 					Assert.True(File.Exists(sOutside));
 					Assert.False(Directory.Exists(Path.Combine(sTop, "made")));
 				}
@@ -351,11 +361,40 @@ namespace X10Dispatch.Tests
 		}
 
 		[Fact]
-		public void StopServer_StopsAcceptingAndClosesItsClients()
+		public void Server_ReportsStartOrBindFailure_CloseClientClosesOnce_StopServerStopsAccepting()
 		{
+			TcpListener lTaken = new TcpListener(IPAddress.Any, 0);
+			lTaken.Start();
+			EchoServer cTaken = new EchoServer();
+			cTaken.cServer.LocalPort = ((IPEndPoint) lTaken.LocalEndpoint).Port;
+			string sTakenStatus = "";
+			cTaken.cServer.StatusUpdate += new ThreadedServer.StatusUpdateEventHandler(delegate (string sStatus) { sTakenStatus += sStatus + ";"; });
+			cTaken.StartServer();
+			Assert.True(cTaken.cServer.ServerThread.Join(10000));
+			lTaken.Stop();
+			Assert.StartsWith("Server stopped: ", sTakenStatus);
+
 			EchoServer cEcho = new EchoServer();
 			cEcho.cServer.LocalPort = ProgramHarness.FreePort();
+			string sStatuses = "";
+			cEcho.cServer.StatusUpdate += new ThreadedServer.StatusUpdateEventHandler(delegate (string sStatus) { sStatuses += sStatus + ";"; });
+			int iCloses = 0;
+			ThreadedClient cLast = null;
+			cEcho.cServer.ClientConnected += new ThreadedServer.ClientConnectedEventHandler(delegate (ThreadedClient sender)
+			{
+				sender.ClientClose += new ThreadedClient.ClientCloseEventHandler(delegate (ThreadedClient cClosed) { Interlocked.Increment(ref iCloses); });
+				cLast = sender;
+			});
 			cEcho.StartServer();
+			using (Wire wFirst = new Wire(cEcho.cServer.LocalPort))
+			{
+				wFirst.Send("x\r\n");
+				Assert.Equal("x", wFirst.Line());
+				cEcho.cServer.CloseClient(cLast);
+				Assert.Null(wFirst.Line());
+				Assert.True(cLast.ClientThread.Join(10000));
+				Assert.Equal(1, iCloses);
+			}
 			using (Wire wClient = new Wire(cEcho.cServer.LocalPort))
 			{
 				wClient.Send("x\r\n");
@@ -364,6 +403,9 @@ namespace X10Dispatch.Tests
 				Assert.Null(wClient.Line());
 			}
 			Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", cEcho.cServer.LocalPort));
+			Assert.True(cEcho.cServer.ServerThread.Join(10000));
+			Assert.StartsWith("Server started;", sStatuses);
+			Assert.DoesNotContain("Server stopped", sStatuses);
 		}
 	}
 }

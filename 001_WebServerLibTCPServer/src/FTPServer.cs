@@ -705,7 +705,8 @@ namespace WebServerLib.TCPServer
 			}
 			sender.sExtraValues = FTPClient;
 			string sReturn = null;
-			if (StringType.StrCmp(FTPClient.Username, "", false) == 0 & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "USER", false) == 0))
+			// Until PASS logs the user in, only USER, PASS (after USER) and QUIT are taken.
+			if (!FTPClient.Authenticated & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "USER", false) == 0) & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "QUIT", false) == 0) & (StringType.StrCmp(FTPClient.Username, "", false) == 0 | !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "PASS", false) == 0)))
 			{
 				sReturn = "530 Please login with USER and PASS.";
 			}
@@ -772,7 +773,7 @@ namespace WebServerLib.TCPServer
 				}
 				else if (StringType.StrCmp(Command2, "NOOP", false) == 0)
 				{
-					sReturn = "200 Ok. Parameter was %s.";
+					sReturn = Strings.Replace("200 Ok. Parameter was %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
 				else if (StringType.StrCmp(Command2, "PWD", false) == 0)
 				{
@@ -805,15 +806,14 @@ namespace WebServerLib.TCPServer
 					{
 						FTPClient.Passive = false;
 						string[] PortParams = Strings.Split(FTPClient.CommandParams, ",", -1, CompareMethod.Binary);
-						if (PortParams.GetUpperBound(0) == 5)
+						// The data connection goes only to the client's own address, on a port given as two bytes.
+						if (PortParams.GetUpperBound(0) == 5 && StringType.StrCmp(PortParams[0] + "." + PortParams[1] + "." + PortParams[2] + "." + PortParams[3], ((System.Net.IPEndPoint) sender.Client.Client.RemoteEndPoint).Address.ToString(), false) == 0 && byte.TryParse(PortParams[4], out byte P1) && byte.TryParse(PortParams[5], out byte P2))
 						{
 							FTPClient.IP = "";
 							FTPClient.IP = FTPClient.IP + PortParams[0] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[1] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[2] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[3];
-							int P1 = IntegerType.FromString(PortParams[4]);
-							int P2 = IntegerType.FromString(PortParams[5]);
 							FTPClient.Port = checked(P1 * 256 + P2);
 							sReturn = "200 Port command successful.";
 						}
@@ -1073,6 +1073,7 @@ namespace WebServerLib.TCPServer
 								sender.sExtraValues = FTPClient;
 								this.SendFTPResponse(sender, sReturn);
 								sReturn = this.ConnectToSendFile(ref sender);
+								FTPClient.LocalFileOffset = 0;
 								this.SendFTPResponse(sender, sReturn);
 								sReturn = "";
 							}
@@ -1271,10 +1272,16 @@ namespace WebServerLib.TCPServer
 					fTest = new FileInfo(Command);
 					fStream = new FileStream(Command, FileMode.Open, FileAccess.Read);
 					brStreamReader = new BinaryReader(fStream);
-					int intStreamPos = 0;
+					// A REST offset starts the file there.
+					int intStreamPos = FTPClient.LocalFileOffset;
+					fStream.Position = intStreamPos;
 					while (intStreamPos < fTest.Length)
 					{
 						int intBytesRead = fStream.Read(arrData, 0, arrData.Length);
+						if (intBytesRead == 0)
+						{
+							break;
+						}
 						NetStream.Write(arrData, 0, intBytesRead);
 						intStreamPos += intBytesRead;
 						NetStream.Flush();

@@ -155,10 +155,9 @@ namespace WebServerLib.TCPServer
 			{
 				sender.sExtraData = sender.sExtraData + Data;
 			}
-			// A command is dispatched only when a whole chunk is exactly a line break. A chunk
-			// such as "dir\r\n" is stored, and it is raised only when a later chunk is a bare
-			// break.
-			if ((((StringType.StrCmp(Data, "\r", false) == 0) || (StringType.StrCmp(Data, "\n", false) == 0)) || (StringType.StrCmp(Data, "\r\n", false) == 0)))
+			// A command is dispatched when a chunk ends with a line break: a bare break after typed
+			// characters, or a whole line such as "dir\r\n".
+			if ((StringType.StrCmp(Strings.Right(Data, 1), "\r", false) == 0) || (StringType.StrCmp(Strings.Right(Data, 1), "\n", false) == 0))
 			{
 				// Breaks inside the stored text are removed and outer spaces are trimmed before
 				// the command is raised.

@@ -26,6 +26,9 @@ namespace WebServerLib.TCPServer
 		public delegate void ClientConnectEventHandler(ThreadedClient sender);
 		private ClientConnectEventHandler ClientConnectEvent;
 
+		// Set by whichever of CloseClientConnection and the read loop closes first, so ClientClose is raised once.
+		private int iCloseRaised = 0;
+
 		public string sExtraData;
 		public ValueType sExtraValues;
 
@@ -135,7 +138,7 @@ namespace WebServerLib.TCPServer
 				// Connected flag, a server stop or a read error.
 				Connected = false;
 				Client.Close();
-				if (ClientCloseEvent != null)
+				if (Interlocked.Exchange(ref iCloseRaised, 1) == 0 && ClientCloseEvent != null)
 				{
 					ClientCloseEvent(this);
 				}
@@ -152,7 +155,7 @@ namespace WebServerLib.TCPServer
 			NetworkStream CliStream = Client.GetStream();
 			CliStream.Flush();
 			Client.Close();
-			if (ClientCloseEvent != null)
+			if (Interlocked.Exchange(ref iCloseRaised, 1) == 0 && ClientCloseEvent != null)
 			{
 				ClientCloseEvent(this);
 			}
@@ -188,11 +191,15 @@ namespace WebServerLib.TCPServer
 			BinaryReader fReader = new BinaryReader(fReadFile);
 
 			// Copies the file in chunks of SendBufferSize + 1 bytes until the file's full length
-			// has been written.
+			// has been written, or its end is reached early.
 			while (iTX < fFilename.Length)
 			{
 				int iLength;
 				iLength = fReadFile.Read(cByte, 0, cByte.Length);
+				if (iLength == 0)
+				{
+					break;
+				}
 				CliStream.Write(cByte, 0, iLength);
 				iTX = iTX + iLength;
 				CliStream.Flush();

@@ -96,17 +96,16 @@ namespace WebServerLib.TCPServer
 		public void ListenForConnections()
 		{
 
-			if (StatusUpdateEvent != null)
-			{
-				StatusUpdateEvent("Server started");
-			}
-
 			try
 			{
 				// Binds to every local interface on LocalPort, so LocalPort has to be set before
 				// StartServer is called.
 				listener = new TcpListener(IPAddress.Any, LocalPort);
 				listener.Start();
+				if (StatusUpdateEvent != null)
+				{
+					StatusUpdateEvent("Server started");
+				}
 				while (true)
 				{
 					Thread.Sleep(100);
@@ -130,7 +129,11 @@ namespace WebServerLib.TCPServer
 			}
 			catch (Exception ex)
 			{
-
+				// StopServer clears isRunning first; otherwise the listener failed, e.g. its port is taken.
+				if (isRunning && StatusUpdateEvent != null)
+				{
+					StatusUpdateEvent("Server stopped: " + ex.Message);
+				}
 			}
 
 			isRunning = false;
@@ -159,8 +162,7 @@ namespace WebServerLib.TCPServer
 
 		public void OnClientDisconnect(ThreadedClient sender)
 		{
-			// A client closed by CloseClient is reported again when its read loop ends; only the
-			// first report reaches subscribers.
+			// Each client reports its close once; one no longer listed is not reported.
 			if (!Clients.ContainsKey(sender))
 			{
 				return;
