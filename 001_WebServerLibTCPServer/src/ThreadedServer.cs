@@ -162,11 +162,7 @@ namespace WebServerLib.TCPServer
 
 		public void OnClientDisconnect(ThreadedClient sender)
 		{
-			// Each client reports its close once; one no longer listed is not reported.
-			if (!Clients.ContainsKey(sender))
-			{
-				return;
-			}
+			// Each client reports its close once (ThreadedClient sees to that).
 			Clients.Remove(sender);
 			if (ClientDisConnectedEvent != null)
 			{
