@@ -63,9 +63,9 @@ namespace X10Dispatch
                             Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                             TweetMessage("Power Offline! Battery life " + pwrstatus.BatteryLifePercent.ToString() + "%");
                         
-                        // Only the first offline report after power was good runs this block. Line
-                        // 78 clears bPowerOK, so a string of status changes during one outage
-                        // alerts once.
+                        // Only the first offline report after power was good runs this block. It
+                        // clears bPowerOK at its end, so a string of status changes during one
+                        // outage alerts once.
                         if (Whiteboard.bPowerOK)
                         {
                             if (Whiteboard.bArmed && bDontTweetIgnored && 
@@ -88,7 +88,7 @@ namespace X10Dispatch
                                 pFilePower.Start();
                             }
                             // This is cleared after the alerts and launch have run. The next
-                            // offline report then takes the repeated-status path at line 57.
+                            // offline report then takes the repeated-status path above.
                             Whiteboard.bPowerOK = false;
 
                         }
@@ -106,8 +106,8 @@ namespace X10Dispatch
                             Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                             TweetMessage("Power is Online! Battery life " + pwrstatus.BatteryLifePercent.ToString() + "%");
                         
-                        // Only the first online report after an outage runs this block. Line 110
-                        // sets bPowerOK again, so a restore alerts once.
+                        // Only the first online report after an outage runs this block. It sets
+                        // bPowerOK again at its end, so a restore alerts once.
                         if (!Whiteboard.bPowerOK)
                         {
                             // The short restore tweet is sent as the outage tweet is, whatever
@@ -133,7 +133,7 @@ namespace X10Dispatch
                             }
                     
                             // Set last, so repeated online reports fall through to the
-                            // battery-level path at line 88.
+                            // battery-level path above.
                             Whiteboard.bPowerOK = true;
                         }
                     
@@ -372,8 +372,8 @@ namespace X10Dispatch
                                 return;
                         }
                     }
-                    // The same reference update as line 282. Only events that pass the repeat
-                    // check reach this point.
+                    // The same reference update as in the flood-protection branch above. Only events
+                    // that pass the repeat check reach this point.
                     Whiteboard.sLastTransport = sTransport;
                     Whiteboard.sLastDeviceCode = sDevice;
                     Whiteboard.sLastCommand = sCmd;
@@ -515,7 +515,7 @@ namespace X10Dispatch
                     if (Whiteboard.bArmed)
                     {
                         // Counts the event in the current armed-session statistics. The
-                        // per-trigger email limit at line 472 reads these counts.
+                        // per-trigger email limit in DispatchTriggerAlert reads these counts.
                         EventStatistic evstat2 = Whiteboard._DispatchStatistics.EventStatisticsCurrent.IncrementStat(sTransport, sDevice, sCmd, d.AlertMessage, true, false, false);
 
                         if (!d.ChimeOnly)
@@ -633,8 +633,8 @@ namespace X10Dispatch
                                     Whiteboard.QACollection.Add(qa);
                             }
                             // Non-chime triggers run the command again here, on top of the
-                            // hardwired run at line 369. Chime-only triggers reach this point as
-                            // well.
+                            // hardwired run in X10CommandReceived. Chime-only triggers reach this
+                            // point as well.
                             if (d.RunCommand.Trim().Length > 0 && !mnuiDisableFileLaunch.Checked)
                             {
                                 Util.LaunchCommandLine(Util.SubstituteParams(d.RunCommand));
@@ -684,8 +684,8 @@ namespace X10Dispatch
                                             LogStatus("AppControl could not find a window with the title " + d.ExtAppWindowTitle);
                                         if (d.ExtAppWindowClass.Length > 0)
                                             LogStatus("AppControl could not find a window with the class " + d.ExtAppWindowClass);
-                                        // As at line 391, a missing window ends the handler before
-                                        // the macro and the standalone action run.
+                                        // As in X10CommandReceived, a missing window ends the
+                                        // handler before the macro and the standalone action run.
                                         return;
                                     }
                                     ExtAppControl.SendMessage(iFoundWindow, 0x0111, d.ExtAppFeatureID, 0);

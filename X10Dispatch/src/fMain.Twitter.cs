@@ -5,7 +5,7 @@ using X10Dispatch.Classes;
 namespace X10Dispatch
 {
 	/// <summary>
-	/// E-mail and Twitter.
+	/// The Twitter keep-alive.
 	/// </summary>
 	public partial class fMain : System.Windows.Forms.Form
 	{

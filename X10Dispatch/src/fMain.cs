@@ -45,7 +45,7 @@ namespace X10Dispatch
         public const string csBuildID = "4.0.0";
 
         /// <summary>
-        /// 16 * 1024 = 16384.
+        /// The on-screen logs are cut back to half once their text is longer than this.
         /// </summary>
         public const int MAX_LOG_LENGTH = 16 * 1024;
 
