@@ -528,7 +528,7 @@ namespace X10Dispatch
 			{
 				if (MsgSource == CommandSource.Console) 
 				{
-					LogCommandEntered("Build Version : 4.0.0\r\n");
+					LogCommandEntered("Build Version : " + csBuildID + "\r\n");
 				}
 			}
 

@@ -474,9 +474,9 @@ namespace X10Dispatch
                                     // event.
                                     return;
                                 }
-                                // 0x0111 is WM_COMMAND. ExtAppFeatureID is passed as wParam, which
-                                // selects the target application's command.
-                                ExtAppControl.SendMessage(iFoundWindow, 0x0111, d.ExtAppFeatureID, 0);
+                                // ExtAppFeatureID is passed as WM_COMMAND's wParam, which selects
+                                // the target application's command.
+                                ExtAppControl.SendMessage(iFoundWindow, ExtAppControl.WM_COMMAND, d.ExtAppFeatureID, 0);
 
                             }
                             catch (Exception ee)
@@ -688,7 +688,7 @@ namespace X10Dispatch
                                         // handler before the macro and the standalone action run.
                                         return;
                                     }
-                                    ExtAppControl.SendMessage(iFoundWindow, 0x0111, d.ExtAppFeatureID, 0);
+                                    ExtAppControl.SendMessage(iFoundWindow, ExtAppControl.WM_COMMAND, d.ExtAppFeatureID, 0);
                                     
                                 }
                                 catch(Exception ee)
