@@ -156,7 +156,6 @@ namespace X10Dispatch
 
             if (oRequestType == WebServer.x10dWebRequestType.CustomFile)
             {
-                string sLoc = sFilename;
                 SendCustomFile(cUserConnection, TConnection);
             }
 
