@@ -30,18 +30,18 @@ namespace X10Dispatch
         {
             // Stays true only when power monitoring is on, Twitter is enabled and Twitter is not
             // switched off from the menu. Every power tweet below checks this flag.
-            bool bDontTweetIgnored = true;
+            bool bTweetPowerEvents = true;
 
             if (!Whiteboard._DispatchSettings.bMonitorPower)
-                bDontTweetIgnored = false;
+                bTweetPowerEvents = false;
             if (!Whiteboard._DispatchSettings.TwitterEnabled || mnuiDisableTwitter.Checked)
-                bDontTweetIgnored = false;
+                bTweetPowerEvents = false;
 
             switch (e.Mode) {
                 case Microsoft.Win32.PowerModes.Resume:
                     // A resume tweet needs the system to be armed and bPowerSendOnlyOffOn to be
                     // off. With that setting on, only the plain off/on messages are tweeted.
-                    if (Whiteboard.bArmed && bDontTweetIgnored && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
+                    if (Whiteboard.bArmed && bTweetPowerEvents && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
                         Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                         TweetMessage("System Resume!");
 
@@ -59,7 +59,7 @@ namespace X10Dispatch
                         // Here bPowerOK is already false, so this is a repeated offline status
                         // report during the same outage. It tweets the battery level only when
                         // bPowerSendOnlyOffOn is off.
-                        if (Whiteboard.bArmed && !Whiteboard.bPowerOK && bDontTweetIgnored && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
+                        if (Whiteboard.bArmed && !Whiteboard.bPowerOK && bTweetPowerEvents && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
                             Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                             TweetMessage("Power Offline! Battery life " + pwrstatus.BatteryLifePercent.ToString() + "%");
                         
@@ -68,7 +68,7 @@ namespace X10Dispatch
                         // outage alerts once.
                         if (Whiteboard.bPowerOK)
                         {
-                            if (Whiteboard.bArmed && bDontTweetIgnored && 
+                            if (Whiteboard.bArmed && bTweetPowerEvents && 
                                 Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                                 TweetMessage("Power Offline!");
 
@@ -102,7 +102,7 @@ namespace X10Dispatch
                         // Here bPowerOK is still true, so the AC line was already online and this
                         // is a repeated status report. The battery level is tweeted only when
                         // bPowerSendOnlyOffOn is off.
-                        if (Whiteboard.bArmed && Whiteboard.bPowerOK && bDontTweetIgnored && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
+                        if (Whiteboard.bArmed && Whiteboard.bPowerOK && bTweetPowerEvents && !Whiteboard._DispatchSettings.bPowerSendOnlyOffOn &&
                             Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                             TweetMessage("Power is Online! Battery life " + pwrstatus.BatteryLifePercent.ToString() + "%");
                         
@@ -112,7 +112,7 @@ namespace X10Dispatch
                         {
                             // The short restore tweet is sent as the outage tweet is, whatever
                             // bPowerSendOnlyOffOn says.
-                            if (Whiteboard.bArmed && bDontTweetIgnored && 
+                            if (Whiteboard.bArmed && bTweetPowerEvents && 
                                 Whiteboard._DispatchSettings.TwitterEnabled && !mnuiDisableTwitter.Checked)
                                 TweetMessage("Power is Online!");
 
@@ -151,7 +151,7 @@ namespace X10Dispatch
                 case Microsoft.Win32.PowerModes.Suspend:
                     // Unlike resume, the suspend tweet does not depend on the armed state or on
                     // bPowerSendOnlyOffOn.
-                    if (bDontTweetIgnored)
+                    if (bTweetPowerEvents)
                         TweetMessage("System Suspending!");
                     break;
             }
@@ -608,8 +608,8 @@ namespace X10Dispatch
                                         Whiteboard._DispatchStatistics.CurrentEmailsSent++;
                                         evstat2.TotalEmailsSent++;
                                         Whiteboard._DispatchStatistics.TotalEmailsSent++;
-                                        string mysmalt;
-                                        mysmalt = "(" + DateTime.Now.ToLongTimeString() + ") : " + sAlert;
+                                        string sTimedAlert;
+                                        sTimedAlert = "(" + DateTime.Now.ToLongTimeString() + ") : " + sAlert;
                                         if (d.bEmailImage)
                                         {
                                             // The wait is in seconds and blocks the UI thread. For
@@ -617,10 +617,10 @@ namespace X10Dispatch
                                             // picture is sent.
                                             if (Whiteboard._DispatchSettings.iTrigPicEmailDelay > 0)
                                                 Thread.Sleep(Whiteboard._DispatchSettings.iTrigPicEmailDelay * 1000);
-                                            SendPictureAlert(d.iImageIndex, Whiteboard._DispatchSettings.EmailSubjectHeader, mysmalt);
+                                            SendPictureAlert(d.iImageIndex, Whiteboard._DispatchSettings.EmailSubjectHeader, sTimedAlert);
                                         }
                                         else
-                                            SendEmailAlert(Whiteboard._DispatchSettings.EmailSubjectHeader, mysmalt, false);
+                                            SendEmailAlert(Whiteboard._DispatchSettings.EmailSubjectHeader, sTimedAlert, false);
                                         qa.bConsumedByEmail = true;
                                     }
 

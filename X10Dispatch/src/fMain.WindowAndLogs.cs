@@ -586,11 +586,11 @@ namespace X10Dispatch
                     // truncate string to preserve emory and process if ran as Service for extended 
                     txtMessages.Text = txtMessages.Text.Substring( MAX_LOG_LENGTH / 2 );
                     // After the front is cut, the first line is usually partial; skipping past the
-                    // first "\r\n" (dish + 2 covers both characters) makes the box start on a
+                    // first "\r\n" (firstBreak + 2 covers both characters) makes the box start on a
                     // whole line. If no line break is found, the partial text is kept as is.
-                    int dish = txtMessages.Text.IndexOf( "\r\n" );
-                    if ( dish > -1 )
-                        txtMessages.Text = txtMessages.Text.Substring( dish + 2 );
+                    int firstBreak = txtMessages.Text.IndexOf( "\r\n" );
+                    if ( firstBreak > -1 )
+                        txtMessages.Text = txtMessages.Text.Substring( firstBreak + 2 );
                 }
             }
         }
@@ -613,9 +613,9 @@ namespace X10Dispatch
                     // truncate string to preserve emory and process if ran as Service for extended 
                     txtMessages.Text = txtMessages.Text.Substring( MAX_LOG_LENGTH / 2 );
                     // Skips the partial first line left by the cut, as in LogCommandReceived.
-                    int dish = txtMessages.Text.IndexOf( "\r\n" );
-                    if ( dish > -1 )
-                        txtMessages.Text = txtMessages.Text.Substring( dish + 2 );
+                    int firstBreak = txtMessages.Text.IndexOf( "\r\n" );
+                    if ( firstBreak > -1 )
+                        txtMessages.Text = txtMessages.Text.Substring( firstBreak + 2 );
                 }
 
                 //  Bottom

@@ -188,18 +188,18 @@ namespace X10Dispatch
                 //try to pick the right image
                 Assembly myAssembly = Assembly.GetExecutingAssembly();
                 Stream myStream = null;
-                string up = sAlertText.ToLower();
-                if (up.IndexOf("hurricane") != -1)
+                string sLower = sAlertText.ToLower();
+                if (sLower.IndexOf("hurricane") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_hurricane.jpg");
-                else if (up.IndexOf("tornado") != -1)
+                else if (sLower.IndexOf("tornado") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_tornado.jpg");
-                else if (up.IndexOf("snow") != -1)
+                else if (sLower.IndexOf("snow") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_snow.jpg");
-                else if (up.IndexOf("lightning") != -1)
+                else if (sLower.IndexOf("lightning") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_lightning.jpg");
-                else if (up.IndexOf("flooding") != -1)
+                else if (sLower.IndexOf("flooding") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_flooding.jpg");
-                else if (up.IndexOf("rain") != -1)
+                else if (sLower.IndexOf("rain") != -1)
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_downpour.jpg");
                 else
                     myStream = myAssembly.GetManifestResourceStream("X10Dispatch.Images.wa_icon_exclam.jpg");
