@@ -11,10 +11,7 @@ using System.Media;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-//Provides collecting for some statistical data on X10Dispatch
-using X10Dispatch.Statistics;
 using X10Dispatch.Classes;
-using X10Dispatch.Triggers;
 
 using WebServer;
 using EasyDispatcher;

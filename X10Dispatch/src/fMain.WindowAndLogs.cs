@@ -10,13 +10,7 @@ using System.Security.Permissions;
 
 using System.Threading;
 
-#region Third Party
 using X10Dispatch.Classes;
-using X10Dispatch.ActiveHomeClasses;
-using X10Dispatch.SecurityCameraClasses;
-using X10Dispatch.TwitterClasses;
-using X10Dispatch.EmailClasses;
-#endregion
 
 using EventHistory = X10Dispatch.EventHistory;
 
