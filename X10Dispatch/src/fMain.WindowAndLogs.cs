@@ -18,7 +18,7 @@ namespace X10Dispatch
 {
     public partial class fMain : Form
     {
-        #region Working
+        #region Systray Restore
         private void mnuiSystrayRestore_Click( object sender, EventArgs e )
         {
             #region Multiple X Monitors
@@ -123,7 +123,7 @@ namespace X10Dispatch
             ResChangeCB();
         }
 
-        #region Ruthless CPU
+        #region Dock Toggle
         private void panelTop_DoubleClick( object sender, EventArgs e )
         {
             if ( this.FormBorderStyle == FormBorderStyle.Sizable )
@@ -158,7 +158,7 @@ namespace X10Dispatch
 
         }
 
-        #region Leftover
+        #region Sidebar Modes
         private void ActivateFullSidebar()
         {
             #region Multiple X Monitors

@@ -93,7 +93,7 @@ namespace X10Dispatch
 
         #endregion
 
-        #region End
+        #region Main
 
         /// <summary>
         /// Windows Forms needs a single-threaded apartment for COM components such as SAPI and
@@ -163,7 +163,7 @@ namespace X10Dispatch
         }
 
 
-        #region Pripherals wide open for leak
+        #region Controls
         private ContextMenu contextMenu1;
 
         private MenuItem mnuiSystrayRestore;
