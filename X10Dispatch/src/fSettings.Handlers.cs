@@ -219,9 +219,9 @@ namespace X10Dispatch
                     return;
                 }
 
-                // 0x0111 is the Win32 WM_COMMAND message. The third argument goes out as wParam,
-                // the command identifier the target window receives.
-                ExtAppControl.SendMessage(intHandle, 0x0111, 18000, 0);
+                // The third argument goes out as wParam, the command identifier the target window
+                // receives.
+                ExtAppControl.SendMessage(intHandle, ExtAppControl.WM_COMMAND, 18000, 0);
 
             }
             catch (Exception ex)
@@ -296,7 +296,7 @@ namespace X10Dispatch
 
                 // The command sent is whatever is currently typed in the CommandID box, not the
                 // stored feature. Text that is not numeric throws, and the catch below reports it.
-                ExtAppControl.SendMessage(intHandle, 0x0111, Int32.Parse(txtEAFeatureCommandID.Text), 0);
+                ExtAppControl.SendMessage(intHandle, ExtAppControl.WM_COMMAND, Int32.Parse(txtEAFeatureCommandID.Text), 0);
 
             }
             catch (Exception ex)
