@@ -12,8 +12,8 @@ using System.Web;
 namespace X10Dispatch {
     public partial class fSettings : Form {
         /// <summary>
-        /// Container for the form's non-control components. It is declared here and nothing shown
-        /// assigns or disposes it.
+        /// Container for the form's non-control components (the image lists and the tool tip).
+        /// InitializeComponent creates it; nothing disposes it.
         /// </summary>
         private IContainer components;
         private TabControl tabControl1;
@@ -527,13 +527,13 @@ namespace X10Dispatch {
         private CheckBox chkCustomWeb;
         private Button btnEATestApp;
         /// <summary>
-        /// Public so code outside the form can set it. It starts false, and nothing shown changes
-        /// it or reads it.
+        /// Public so code outside the form can set it. It starts false, and nothing changes it or
+        /// reads it.
         /// </summary>
         public bool bRemoteIPQuery = false;
         /// <summary>
-        /// Sorter for a ListView's column-click sorting. It is declared here, but nothing shown
-        /// creates it or attaches it to a ListView.
+        /// Sorter for the triggers list's column-click sorting. The constructor creates it and
+        /// attaches it to lvTriggers.
         /// </summary>
         private ListViewColumnSorter lvwColumnSorter;
 
