@@ -65,8 +65,7 @@ namespace X10Dispatch
         /// </summary>
         public DispatchTrigger Clone()
         {
-            DispatchTrigger newTrigger = new DispatchTrigger(Transport, DeviceCode, Command, ChimeSound, ChimeOnly, HardwiredCommand, AlertMessage, RunCommand, iImageIndex, bEmailImage, ExtAppWindowTitle, ExtAppWindowClass, ExtAppFeatureID, MacroName, StandaloneAction);
-            return newTrigger;
+            return new DispatchTrigger(Transport, DeviceCode, Command, ChimeSound, ChimeOnly, HardwiredCommand, AlertMessage, RunCommand, iImageIndex, bEmailImage, ExtAppWindowTitle, ExtAppWindowClass, ExtAppFeatureID, MacroName, StandaloneAction);
         }
 
     }

@@ -22,9 +22,7 @@ namespace X10Dispatch.Classes
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchEmailSettings));
 				using (TextReader textReader = new StreamReader(path))
 				{
-					object obj = deserializer.Deserialize(textReader);
-					DispatchEmailSettings DispatchXMLObject = (DispatchEmailSettings)obj;
-					return DispatchXMLObject;
+					return (DispatchEmailSettings)deserializer.Deserialize(textReader);
 				}
 			}
 		}

@@ -23,9 +23,7 @@ namespace X10Dispatch.Classes
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchSettings));
 				using (TextReader textReader = new StreamReader(path))
 				{
-					object obj = deserializer.Deserialize(textReader);
-					DispatchSettings DispatchXMLObject = (DispatchSettings)obj;
-					return DispatchXMLObject;
+					return (DispatchSettings)deserializer.Deserialize(textReader);
 				}
 			}
 		}

@@ -23,9 +23,7 @@ namespace X10Dispatch.Classes
 				XmlSerializer deserializer = new XmlSerializer(typeof(DispatchWindowPositions));
 				using (TextReader textReader = new StreamReader(path))
 				{
-					object obj = deserializer.Deserialize(textReader);
-					DispatchWindowPositions DispatchXMLObject = (DispatchWindowPositions)obj;
-					return DispatchXMLObject;
+					return (DispatchWindowPositions)deserializer.Deserialize(textReader);
 				}
 			}
 		}

@@ -48,9 +48,7 @@ namespace X10Dispatch.Classes
 				XmlSerializer deserializer = new XmlSerializer(typeof(FileLocations));
 				using (TextReader textReader = new StreamReader(path))
 				{
-					object obj = deserializer.Deserialize(textReader);
-					FileLocations XMLObject = (FileLocations)obj;
-					return XMLObject;
+					return (FileLocations)deserializer.Deserialize(textReader);
 				}
 			}
 		}
