@@ -401,13 +401,13 @@ namespace X10Dispatch
             // were still loaded above, so their settings keep their saved values.
             if (fMain.Whiteboard._DispatchSettings.BeginnerMode)
             {
-                this.tabControl1.TabPages.Remove(tabPage13); //twitter
-                this.tabControl1.TabPages.Remove(tabPage10); //schedules
+                this.tabControl1.TabPages.Remove(tabPage13); //macros
+                this.tabControl1.TabPages.Remove(tabPage10); //web server
                 this.tabControl1.TabPages.Remove(tabPage12); //apps
-                this.tabControl1.TabPages.Remove(tabPage8); //ad-hoc alerts
-                this.tabControl1.TabPages.Remove(tabPage7); //images
-                this.tabControl1.TabPages.Remove(tabPage5); //misc
-                this.tabControl1.TabPages.Remove(tabPage14); //(voice) chimes
+                this.tabControl1.TabPages.Remove(tabPage8); //web alerts
+                this.tabControl1.TabPages.Remove(tabPage7); //misc
+                this.tabControl1.TabPages.Remove(tabPage5); //power
+                this.tabControl1.TabPages.Remove(tabPage14); //schedules
                 // Tag "A" tells the link handler that clicking it switches to advanced mode.
                 lnkBeginnerAdvanced.Tag = "A";
                 lnkBeginnerAdvanced.Text = "Switch to Advanced Mode";
