@@ -358,11 +358,11 @@ namespace X10Dispatch
                 //First get our ExtApp..
 
                 ExtApplication ea = (ExtApplication)this.lstExtApplications.SelectedItem;
-                AppFeature selApp = (AppFeature)lstExtAppFeatures.SelectedItem;
+                AppFeature selFeature = (AppFeature)lstExtAppFeatures.SelectedItem;
                 // The list is unbound before the item is removed, so the control is not bound to
                 // the collection while it changes.
                 lstExtAppFeatures.DataSource = null;
-                ea.AppFeatures.Remove(selApp);
+                ea.AppFeatures.Remove(selFeature);
                 lstExtAppFeatures.DataSource = ea.AppFeatures;
             }
             catch (Exception ex)
