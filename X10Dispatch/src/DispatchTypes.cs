@@ -92,13 +92,3 @@ namespace X10Dispatch
 		}
 	}
 }
-
-// Namespaces that the files name in using lines and whose types nothing uses.
-namespace X10Dispatch.Statistics { }
-namespace X10Dispatch.Triggers { }
-namespace X10Dispatch.SecurityCameraClasses { }
-namespace X10Dispatch.TwitterClasses { }
-namespace X10Dispatch.EmailClasses { }
-namespace X10Dispatch.ActiveHomeClasses { }
-namespace EasyDispatcher { }
-namespace PieChart { }

@@ -14,7 +14,6 @@ using System.Xml.Serialization;
 using X10Dispatch.Classes;
 
 using WebServer;
-using EasyDispatcher;
 using Microsoft.Win32;
 
 namespace X10Dispatch

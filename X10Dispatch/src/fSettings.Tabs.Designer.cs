@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using WebServerLib;
 using System.ServiceProcess;
-using PieChart;
 using System.Web;
 
 namespace X10Dispatch
