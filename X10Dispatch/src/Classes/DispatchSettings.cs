@@ -66,7 +66,7 @@ namespace X10Dispatch.Classes
 		private bool m_EmailMonitorPop;
 		private bool m_IsFirstStartup;
 
-		private object einstellungenLock = new object();
+		private object settingsLock = new object();
 
 		private string m_x10dYyyyMmDd;
         private int m_x10dPatchBuild;
@@ -80,7 +80,7 @@ namespace X10Dispatch.Classes
     	
 		public void SaveSettings()
 		{
-			lock (einstellungenLock) {
+			lock (settingsLock) {
 				XmlSerializer serializer;
 				using (TextWriter textWriter = new StreamWriter(Whiteboard._DispatchFileLocations.XMLSettingsFile))
 				{
