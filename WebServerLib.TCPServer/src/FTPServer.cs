@@ -1159,12 +1159,9 @@ namespace WebServerLib.TCPServer
 					PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
 				PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return PrepairFileDownloadRet;
 		}
@@ -1194,10 +1191,7 @@ namespace WebServerLib.TCPServer
 			}
 			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				PrepairFileUploadRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex2.Message, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				PrepairFileUploadRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
 			}
 			return PrepairFileUploadRet;
 		}
@@ -1241,12 +1235,9 @@ namespace WebServerLib.TCPServer
 					ConnectToGetFileRet = "226 File received ok";
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
 				ConnectToGetFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return ConnectToGetFileRet;
 		}
@@ -1293,12 +1284,9 @@ namespace WebServerLib.TCPServer
 					ClientSocket.Close();
 					ConnectToSendFileRet = "226 File sent ok";
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					ProjectData.SetProjectError(ex2);
-					Exception ex = ex2;
 					ConnectToSendFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
-					ProjectData.ClearProjectError();
 				}
 				return ConnectToSendFileRet;
 			}
@@ -1329,12 +1317,9 @@ namespace WebServerLib.TCPServer
 					RNTOFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
 				RNTOFTPFileRet = Strings.Replace("450 File %s cant be renamed.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return RNTOFTPFileRet;
 		}
@@ -1356,12 +1341,9 @@ namespace WebServerLib.TCPServer
 					RNFRFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
 				RNFRFTPFileRet = Strings.Replace("501 Syntax error is parameter.", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return RNFRFTPFileRet;
 		}
@@ -1382,12 +1364,9 @@ namespace WebServerLib.TCPServer
 					DeleteFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
 				DeleteFTPFileRet = Strings.Replace("450 File %s cant be deleted.", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return DeleteFTPFileRet;
 		}
@@ -1408,12 +1387,9 @@ namespace WebServerLib.TCPServer
 					DeleteFTPDirectoryRet = Strings.Replace("550 %s: no such directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
 				DeleteFTPDirectoryRet = Strings.Replace("550 %s: cant remove directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return DeleteFTPDirectoryRet;
 		}
@@ -1434,12 +1410,9 @@ namespace WebServerLib.TCPServer
 					MakeFTPDirectoryRet = Strings.Replace("550 %s: file or directory already exists.", "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
 				MakeFTPDirectoryRet = Strings.Replace("550 %s: cant create directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return MakeFTPDirectoryRet;
 		}
@@ -1485,12 +1458,9 @@ namespace WebServerLib.TCPServer
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
 				ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
 			}
 			return ChangeCurrentDirRet;
 		}
@@ -1568,12 +1538,9 @@ namespace WebServerLib.TCPServer
 				ClientSocket.Close();
 				ConnectToAndSendDataRet = "226 Transfer complete";
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
 				ConnectToAndSendDataRet = "501 Transfer Failed";
-				ProjectData.ClearProjectError();
 			}
 			return ConnectToAndSendDataRet;
 		}
