@@ -690,7 +690,7 @@ namespace WebServerLib.TCPServer
 			if (intSpace != 0)
 			{
 				Command = Strings.Trim(Strings.Mid(sLine, 1, intSpace));
-				cmdParams = Strings.Trim(Strings.Mid(sLine, checked(intSpace + 1), sLine.Length));
+				cmdParams = Strings.Trim(Strings.Mid(sLine, intSpace + 1, sLine.Length));
 			}
 			else
 			{
@@ -727,7 +727,7 @@ namespace WebServerLib.TCPServer
 					}
 					if (StringType.StrCmp(Strings.Right(FTPClient.RootDirectory, 1), "\\", false) == 0)
 					{
-						FTPClient.RootDirectory = Strings.Mid(FTPClient.RootDirectory, 1, checked(Strings.Len(FTPClient.RootDirectory) - 1));
+						FTPClient.RootDirectory = Strings.Mid(FTPClient.RootDirectory, 1, Strings.Len(FTPClient.RootDirectory) - 1);
 					}
 					FTPClient.LocalDirectory = FTPClient.RootDirectory;
 					if (FTPClient.Authenticated)
@@ -814,7 +814,7 @@ namespace WebServerLib.TCPServer
 							FTPClient.IP = FTPClient.IP + PortParams[1] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[2] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[3];
-							FTPClient.Port = checked(P1 * 256 + P2);
+							FTPClient.Port = P1 * 256 + P2;
 							sReturn = "200 Port command successful.";
 						}
 						else
@@ -1219,7 +1219,7 @@ namespace WebServerLib.TCPServer
 					ClientSocket = new TcpClient();
 					ClientSocket.Connect(FTPClient.IP, FTPClient.Port);
 					NetworkStream NetStream = ClientSocket.GetStream();
-					arrData = new byte[checked(ClientSocket.ReceiveBufferSize + 1)];
+					arrData = new byte[ClientSocket.ReceiveBufferSize + 1];
 					intByteSize = ClientSocket.ReceiveBufferSize;
 					fStream = new FileStream(Command, FileMode.CreateNew, FileAccess.Write);
 					do
@@ -1490,7 +1490,7 @@ namespace WebServerLib.TCPServer
 		private string GetRemoteFromLocal(string sLocal, string sRoot)
 		{
 			string GetRemoteFromLocalRet;
-			string sReturn = Strings.Mid(sLocal, checked(sRoot.Length + 1), sLocal.Length);
+			string sReturn = Strings.Mid(sLocal, sRoot.Length + 1, sLocal.Length);
 			if (StringType.StrCmp(Strings.Mid(sReturn, 1, 1), "\\", false) != 0)
 			{
 				sReturn = "\\" + sReturn;
@@ -1505,7 +1505,7 @@ namespace WebServerLib.TCPServer
 			string sReturn = sLocal;
 			if (StringType.StrCmp(Strings.Mid(sReturn, Strings.Len(sReturn), Strings.Len(sReturn)), "\\", false) == 0)
 			{
-				sReturn = Strings.Mid(sReturn, 1, checked(Strings.Len(sReturn) - 1));
+				sReturn = Strings.Mid(sReturn, 1, Strings.Len(sReturn) - 1);
 			}
 			sReturn += sRemote;
 			sReturn = Strings.Replace(sReturn, "/", "\\", 1, -1, CompareMethod.Binary);
