@@ -298,8 +298,6 @@ namespace WebServerLib.TCPServer
 		}
 
 		
-		[AccessedThroughProperty("cServer")]
-		
 		private ThreadedServer _cServer;
 		
 		private event Client_CWDEventHandler Client_CWDEvent;
@@ -677,7 +675,7 @@ namespace WebServerLib.TCPServer
 		
 		private void cServer_DataReceived(ThreadedClient sender, string Data)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (sender.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(sender.sExtraValues));
+			FTPServer.FTPClient FTPClient = sender.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) sender.sExtraValues;
 			string sLine = Strings.Replace(Data, "\r\n", "", 1, -1, CompareMethod.Binary);
 			FTPClient.AllowAction = true;
 			if (DataReceivedEvent != null)
@@ -1198,7 +1196,7 @@ namespace WebServerLib.TCPServer
 		
 		public string ConnectToGetFile(ref ThreadedClient cUserConnection)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToGetFileRet;
 			try
 			{
@@ -1244,7 +1242,7 @@ namespace WebServerLib.TCPServer
 		
 		public string ConnectToSendFile(ref ThreadedClient cUserConnection)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToSendFileRet;
 			byte[] arrData;
 			TcpClient ClientSocket;
@@ -1524,7 +1522,7 @@ namespace WebServerLib.TCPServer
 		
 		public string ConnectToAndSendData(ref ThreadedClient cUserConnection, ref string sData)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToAndSendDataRet;
 			try
 			{
