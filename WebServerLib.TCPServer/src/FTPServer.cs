@@ -1222,7 +1222,6 @@ namespace WebServerLib.TCPServer
 					fStream = new FileStream(Command, FileMode.CreateNew, FileAccess.Write);
 					do
 					{
-						intDataRead = 0;
 						intDataRead = NetStream.Read(arrData, 0, intByteSize);
 						fStream.Write(arrData, 0, intDataRead);
 					}
@@ -1480,26 +1479,21 @@ namespace WebServerLib.TCPServer
 		private string GetParentDir(string sDirectory)
 		{
 			DirectoryInfo dDirInfo = new DirectoryInfo(sDirectory);
-			DirectoryInfo dDirInfo2 = dDirInfo.Parent;
-			string GetParentDirRet = dDirInfo2.FullName;
-			return GetParentDirRet;
+			return dDirInfo.Parent.FullName;
 		}
 		
 		private string GetRemoteFromLocal(string sLocal, string sRoot)
 		{
-			string GetRemoteFromLocalRet;
 			string sReturn = Strings.Mid(sLocal, sRoot.Length + 1, sLocal.Length);
 			if (StringType.StrCmp(Strings.Mid(sReturn, 1, 1), "\\", false) != 0)
 			{
 				sReturn = "\\" + sReturn;
 			}
-			GetRemoteFromLocalRet = sReturn;
-			return GetRemoteFromLocalRet;
+			return sReturn;
 		}
 		
 		private string FormatLocalDirectory(string sLocal, string sRemote)
 		{
-			string FormatLocalDirectoryRet;
 			string sReturn = sLocal;
 			if (StringType.StrCmp(Strings.Mid(sReturn, Strings.Len(sReturn), Strings.Len(sReturn)), "\\", false) == 0)
 			{
@@ -1507,8 +1501,7 @@ namespace WebServerLib.TCPServer
 			}
 			sReturn += sRemote;
 			sReturn = Strings.Replace(sReturn, "/", "\\", 1, -1, CompareMethod.Binary);
-			FormatLocalDirectoryRet = sReturn;
-			return FormatLocalDirectoryRet;
+			return sReturn;
 		}
 		
 		public void SendFTPResponse(ThreadedClient cUserConnection, string sResponse)
@@ -1545,7 +1538,6 @@ namespace WebServerLib.TCPServer
 		
 		public string BuildDirpacket(string sDirectory, bool ShortDir)
 		{
-			string BuildDirpacketRet;
 			DirectoryInfo dCurrentDir = new DirectoryInfo(sDirectory);
 			string sResult = null;
 			if (ShortDir)
@@ -1580,8 +1572,7 @@ namespace WebServerLib.TCPServer
 			{
 				sResult = " \r\n";
 			}
-			BuildDirpacketRet = sResult;
-			return BuildDirpacketRet;
+			return sResult;
 		}
 		
 		private void cServer_StatusUpdate(string sStatus)
