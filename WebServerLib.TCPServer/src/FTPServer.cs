@@ -710,13 +710,13 @@ namespace WebServerLib.TCPServer
 			}
 			else
 			{
-				string Command2 = Strings.UCase(FTPClient.CurrentCommand);
-				if (StringType.StrCmp(Command2, "USER", false) == 0)
+				string sCommand = Strings.UCase(FTPClient.CurrentCommand);
+				if (StringType.StrCmp(sCommand, "USER", false) == 0)
 				{
 					FTPClient.Username = cmdParams;
 					sReturn = Strings.Replace("331 Password required for %s.", "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "PASS", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PASS", false) == 0)
 				{
 					FTPClient.Password = cmdParams;
 					if (ClientLoginEvent != null)
@@ -737,11 +737,11 @@ namespace WebServerLib.TCPServer
 						sReturn = "530 Login incorrect.";
 					}
 				}
-				else if (StringType.StrCmp(Command2, "TYPE", false) == 0)
+				else if (StringType.StrCmp(sCommand, "TYPE", false) == 0)
 				{
 					sReturn = Strings.Replace("200 Type set to %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "REST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "REST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RESTEvent != null)
@@ -769,15 +769,15 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("501 Syntax error in parameter: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "NOOP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "NOOP", false) == 0)
 				{
 					sReturn = Strings.Replace("200 Ok. Parameter was %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "PWD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PWD", false) == 0)
 				{
 					sReturn = Strings.Replace("257 %s is current directory.", "%s", "\"" + FTPClient.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "CWD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "CWD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_CWDEvent != null)
@@ -793,7 +793,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "PORT", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PORT", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_PORTEvent != null)
@@ -825,7 +825,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("501 Invalid PORT command.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "CDUP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "CDUP", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_CDUPEvent != null)
@@ -847,7 +847,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "LIST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "LIST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_LISTEvent != null)
@@ -878,7 +878,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "NLST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "NLST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_NLSTEvent != null)
@@ -909,11 +909,11 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "SYST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "SYST", false) == 0)
 				{
 					sReturn = "215 UNIX Type: L8 VB.Net FTP Server";
 				}
-				else if (StringType.StrCmp(Command2, "DELE", false) == 0)
+				else if (StringType.StrCmp(sCommand, "DELE", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_DELEEvent != null)
@@ -936,7 +936,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("500 Cannot DELE.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "MKD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "MKD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_MKDEvent != null)
@@ -959,7 +959,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("550 %s: cant create directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RMD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RMD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RMDEvent != null)
@@ -982,7 +982,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("550 %s: cant remove directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RNFR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RNFR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RNFREvent != null)
@@ -998,7 +998,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("550 %s: no such file or directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RNTO", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RNTO", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RNTOEvent != null)
@@ -1021,7 +1021,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("450 File %s cant be renamed.", "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "STOR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "STOR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_STOREvent != null)
@@ -1053,7 +1053,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("500 Cannot STOR.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RETR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RETR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RETREvent != null)
@@ -1086,7 +1086,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("501 Cannot RETR. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "PASV", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PASV", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_PASVEvent != null)
@@ -1102,7 +1102,7 @@ namespace WebServerLib.TCPServer
 						sReturn = Strings.Replace("500 PASV exception: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "QUIT", false) == 0)
+				else if (StringType.StrCmp(sCommand, "QUIT", false) == 0)
 				{
 					if (ClientLogoutEvent != null)
 					{
@@ -1113,7 +1113,7 @@ namespace WebServerLib.TCPServer
 					sender.CloseClientConnection();
 					return;
 				}
-				else if (StringType.StrCmp(Command2, "HELP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "HELP", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_HELPEvent != null)
@@ -1206,11 +1206,11 @@ namespace WebServerLib.TCPServer
 				FileInfo fTest;
 				FileStream fStream;
 				int intDataRead;
-				string Command = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
-				fTest = new FileInfo(Command);
+				string sFilePath = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
+				fTest = new FileInfo(sFilePath);
 				if (fTest.Exists)
 				{
-					ConnectToGetFileRet = Strings.Replace("501 Cannot STOR. %s", "%s", Command, 1, -1, CompareMethod.Binary);
+					ConnectToGetFileRet = Strings.Replace("501 Cannot STOR. %s", "%s", sFilePath, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
@@ -1219,7 +1219,7 @@ namespace WebServerLib.TCPServer
 					NetworkStream NetStream = ClientSocket.GetStream();
 					arrData = new byte[ClientSocket.ReceiveBufferSize + 1];
 					intByteSize = ClientSocket.ReceiveBufferSize;
-					fStream = new FileStream(Command, FileMode.CreateNew, FileAccess.Write);
+					fStream = new FileStream(sFilePath, FileMode.CreateNew, FileAccess.Write);
 					do
 					{
 						intDataRead = NetStream.Read(arrData, 0, intByteSize);
@@ -1256,9 +1256,9 @@ namespace WebServerLib.TCPServer
 					ClientSocket.Connect(FTPClient.IP, FTPClient.Port);
 					NetworkStream NetStream = ClientSocket.GetStream();
 					arrData = new byte[ClientSocket.SendBufferSize + 1];
-					string Command = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
-					fTest = new FileInfo(Command);
-					fStream = new FileStream(Command, FileMode.Open, FileAccess.Read);
+					string sFilePath = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
+					fTest = new FileInfo(sFilePath);
+					fStream = new FileStream(sFilePath, FileMode.Open, FileAccess.Read);
 					brStreamReader = new BinaryReader(fStream);
 					// A REST offset starts the file there.
 					int intStreamPos = FTPClient.LocalFileOffset;
