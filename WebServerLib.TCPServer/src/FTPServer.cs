@@ -662,7 +662,7 @@ namespace WebServerLib.TCPServer
 			FTPClient.AllowAction = true;
 			FTPClient.CurrentDirectory = "\\";
 			sender.sExtraValues = FTPClient;
-			this.SendFTPResponse(sender, "220 VB.Net FTP Server ready (Version 1.0).");
+			this.SendFTPResponse(sender, FTPResponseCodes.msgDftBanner);
 		}
 		
 		private void cServer_ClientDisConnected(ThreadedClient sender)
@@ -706,7 +706,7 @@ namespace WebServerLib.TCPServer
 			// Until PASS logs the user in, only USER, PASS (after USER) and QUIT are taken.
 			if (!FTPClient.Authenticated & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "USER", false) == 0) & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "QUIT", false) == 0) & (StringType.StrCmp(FTPClient.Username, "", false) == 0 | !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "PASS", false) == 0)))
 			{
-				sReturn = "530 Please login with USER and PASS.";
+				sReturn = FTPResponseCodes.msgNotLogged;
 			}
 			else
 			{
@@ -714,7 +714,7 @@ namespace WebServerLib.TCPServer
 				if (StringType.StrCmp(sCommand, "USER", false) == 0)
 				{
 					FTPClient.Username = cmdParams;
-					sReturn = Strings.Replace("331 Password required for %s.", "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgPassRequired, "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
 				}
 				else if (StringType.StrCmp(sCommand, "PASS", false) == 0)
 				{
@@ -730,16 +730,16 @@ namespace WebServerLib.TCPServer
 					FTPClient.LocalDirectory = FTPClient.RootDirectory;
 					if (FTPClient.Authenticated)
 					{
-						sReturn = Strings.Replace("230 User %s logged in.", "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgLogged, "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = "530 Login incorrect.";
+						sReturn = FTPResponseCodes.msgLoginFailed;
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "TYPE", false) == 0)
 				{
-					sReturn = Strings.Replace("200 Type set to %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgTypeOk, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
 				else if (StringType.StrCmp(sCommand, "REST", false) == 0)
 				{
@@ -752,30 +752,30 @@ namespace WebServerLib.TCPServer
 					{
 						if (StringType.StrCmp(FTPClient.CommandParams, "", false) == 0)
 						{
-							sReturn = Strings.Replace("501 Syntax error in parameter: %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestFailed, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 						else if (!Information.IsNumeric(FTPClient.CommandParams))
 						{
-							sReturn = Strings.Replace("501 Required byte offset parameter bad or missing.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestZero, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 						else
 						{
 							FTPClient.LocalFileOffset = IntegerType.FromString(FTPClient.CommandParams);
-							sReturn = Strings.Replace("350 REST supported. Ready to resume at byte offset %d.", "%d", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestOk, "%d", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Syntax error in parameter: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRestFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "NOOP", false) == 0)
 				{
-					sReturn = Strings.Replace("200 Ok. Parameter was %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgNoopOk, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
 				else if (StringType.StrCmp(sCommand, "PWD", false) == 0)
 				{
-					sReturn = Strings.Replace("257 %s is current directory.", "%s", "\"" + FTPClient.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgPWDSuccess, "%s", "\"" + FTPClient.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 				}
 				else if (StringType.StrCmp(sCommand, "CWD", false) == 0)
 				{
@@ -790,7 +790,7 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "PORT", false) == 0)
@@ -813,16 +813,16 @@ namespace WebServerLib.TCPServer
 							FTPClient.IP = FTPClient.IP + PortParams[2] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[3];
 							FTPClient.Port = P1 * 256 + P2;
-							sReturn = "200 Port command successful.";
+							sReturn = FTPResponseCodes.msgPortSuccess;
 						}
 						else
 						{
-							sReturn = "501 Invalid PORT command.";
+							sReturn = FTPResponseCodes.msgPortFailed;
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Invalid PORT command.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPortFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "CDUP", false) == 0)
@@ -840,11 +840,11 @@ namespace WebServerLib.TCPServer
 							FTPClient.LocalDirectory = sParentDir;
 						}
 						FTPClient.CurrentDirectory = this.GetRemoteFromLocal(FTPClient.LocalDirectory, FTPClient.RootDirectory);
-						sReturn = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "LIST", false) == 0)
@@ -857,12 +857,12 @@ namespace WebServerLib.TCPServer
 					if (FTPClient.AllowAction)
 					{
 						string sReply = this.BuildDirpacket(FTPClient.LocalDirectory, false);
-						sReturn = "150 Opening data connection for directory list.";
+						sReturn = FTPResponseCodes.msgDirOpen;
 						if (!FTPClient.Passive)
 						{
 							FTPClient.LastReponse = sReturn;
 							sender.sExtraValues = FTPClient;
-							sReturn = Strings.Replace("150 Opening ASCII mode data connection for %s.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgSendDirStart, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 							this.SendFTPResponse(sender, sReturn);
 							sReturn = this.ConnectToAndSendData(ref sender, ref sReply);
 							this.SendFTPResponse(sender, sReturn);
@@ -875,7 +875,7 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDirFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "NLST", false) == 0)
@@ -888,12 +888,12 @@ namespace WebServerLib.TCPServer
 					if (FTPClient.AllowAction)
 					{
 						string sReply = this.BuildDirpacket(FTPClient.LocalDirectory, true);
-						sReturn = "150 Opening data connection for directory list.";
+						sReturn = FTPResponseCodes.msgDirOpen;
 						if (!FTPClient.Passive)
 						{
 							FTPClient.LastReponse = sReturn;
 							sender.sExtraValues = FTPClient;
-							sReturn = Strings.Replace("150 Opening ASCII mode data connection for %s.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgSendDirStart, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 							this.SendFTPResponse(sender, sReturn);
 							sReturn = this.ConnectToAndSendData(ref sender, ref sReply);
 							this.SendFTPResponse(sender, sReturn);
@@ -906,12 +906,12 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDirFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "SYST", false) == 0)
 				{
-					sReturn = "215 UNIX Type: L8 VB.Net FTP Server";
+					sReturn = FTPResponseCodes.msgSystem;
 				}
 				else if (StringType.StrCmp(sCommand, "DELE", false) == 0)
 				{
@@ -928,12 +928,12 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: no such file or directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgDeleNotExists, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 Cannot DELE.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDeleDisabled, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "MKD", false) == 0)
@@ -951,12 +951,12 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: cant create directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: cant create directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "RMD", false) == 0)
@@ -974,12 +974,12 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: no such directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRmdNotExists, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: cant remove directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRmdFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "RNFR", false) == 0)
@@ -995,7 +995,7 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: no such file or directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRnfrNotExists, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "RNTO", false) == 0)
@@ -1013,12 +1013,12 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("450 File %s cant be renamed.", "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("450 File %s cant be renamed.", "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "STOR", false) == 0)
@@ -1050,7 +1050,7 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 Cannot STOR.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgStorDisabled, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "RETR", false) == 0)
@@ -1083,7 +1083,7 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Cannot RETR. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "PASV", false) == 0)
@@ -1095,11 +1095,11 @@ namespace WebServerLib.TCPServer
 					}
 					if (FTPClient.AllowAction)
 					{
-						sReturn = Strings.Replace("500 PASV exception: %s.", "%s", "Not Implemented", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPasvExcept, "%s", "Not Implemented", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 PASV exception: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPasvExcept, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
 				else if (StringType.StrCmp(sCommand, "QUIT", false) == 0)
@@ -1108,7 +1108,7 @@ namespace WebServerLib.TCPServer
 					{
 						ClientLogoutEvent(sender, ref FTPClient);
 					}
-					sReturn = "221 Goodbye.";
+					sReturn = FTPResponseCodes.msgQuit;
 					this.SendFTPResponse(sender, sReturn);
 					sender.CloseClientConnection();
 					return;
@@ -1131,7 +1131,7 @@ namespace WebServerLib.TCPServer
 				}
 				else
 				{
-					sReturn = Strings.Replace("500 %s: command not understood.", "%s", FTPClient.CurrentCommand, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgCmdUnknown, "%s", FTPClient.CurrentCommand, 1, -1, CompareMethod.Binary);
 				}
 			}
 			FTPClient.LastReponse = sReturn;
@@ -1148,18 +1148,18 @@ namespace WebServerLib.TCPServer
 				if (fFile.Exists && this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
 					string strFile = fFile.Name + "(" + StringType.FromLong(fFile.Length) + ")";
-					PrepairFileDownloadRet = Strings.Replace("150 Opening data connection for %s.", "%s", strFile, 1, -1, CompareMethod.Binary);
+					PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrSuccess, "%s", strFile, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 				else
 				{
 					aFTPSTRUCT.LocalFile = "";
-					PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
+				PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return PrepairFileDownloadRet;
 		}
@@ -1172,24 +1172,24 @@ namespace WebServerLib.TCPServer
 			{
 				if (!this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
-					PrepairFileUploadRet = Strings.Replace("501 Cannot STOR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = "";
 				}
 				else if (fFile.Exists)
 				{
 					string strFile = fFile.Name + "(" + StringType.FromLong(fFile.Length) + ")";
-					PrepairFileUploadRet = Strings.Replace("501 Cannot STOR. %s", "%s", strFile, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", strFile, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = "";
 				}
 				else
 				{
-					PrepairFileUploadRet = Strings.Replace("150 Opening data connection for %s.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorSuccess, "%s", sFilename, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 			}
 			catch (Exception ex)
 			{
-				PrepairFileUploadRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
+				PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 			}
 			return PrepairFileUploadRet;
 		}
@@ -1210,7 +1210,7 @@ namespace WebServerLib.TCPServer
 				fTest = new FileInfo(sFilePath);
 				if (fTest.Exists)
 				{
-					ConnectToGetFileRet = Strings.Replace("501 Cannot STOR. %s", "%s", sFilePath, 1, -1, CompareMethod.Binary);
+					ConnectToGetFileRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", sFilePath, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
@@ -1229,12 +1229,12 @@ namespace WebServerLib.TCPServer
 					fStream.Close();
 					NetStream.Close();
 					ClientSocket.Close();
-					ConnectToGetFileRet = "226 File received ok";
+					ConnectToGetFileRet = FTPResponseCodes.msgStorOk;
 				}
 			}
 			catch (Exception ex)
 			{
-				ConnectToGetFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
+				ConnectToGetFileRet = Strings.Replace(FTPResponseCodes.msgStorError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 			}
 			return ConnectToGetFileRet;
 		}
@@ -1279,11 +1279,11 @@ namespace WebServerLib.TCPServer
 					brStreamReader.Close();
 					NetStream.Close();
 					ClientSocket.Close();
-					ConnectToSendFileRet = "226 File sent ok";
+					ConnectToSendFileRet = FTPResponseCodes.msgRetrOk;
 				}
 				catch (Exception ex)
 				{
-					ConnectToSendFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
+					ConnectToSendFileRet = Strings.Replace(FTPResponseCodes.msgRetrError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 				}
 				return ConnectToSendFileRet;
 			}
@@ -1301,22 +1301,22 @@ namespace WebServerLib.TCPServer
 					if (!fNEW.Exists)
 					{
 						FileSystem.Rename(sParent + "\\" + sOLDFilename, sParent + "\\" + sNEWFilename);
-						string sReplacer = Strings.Replace("250 File %s renamed to %d.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
+						string sReplacer = Strings.Replace(FTPResponseCodes.msgRntoOk, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 						RNTOFTPFileRet = Strings.Replace(sReplacer, "%d", sNEWFilename, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						RNTOFTPFileRet = Strings.Replace("553 %s: file already exists.", "%s", sNEWFilename, 1, -1, CompareMethod.Binary);
+						RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoAlready, "%s", sNEWFilename, 1, -1, CompareMethod.Binary);
 					}
 				}
 				else
 				{
-					RNTOFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
+					RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoNotExists, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				RNTOFTPFileRet = Strings.Replace("450 File %s cant be renamed.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
+				RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 			}
 			return RNTOFTPFileRet;
 		}
@@ -1329,18 +1329,18 @@ namespace WebServerLib.TCPServer
 			{
 				if (fFile.Exists && this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
-					RNFRFTPFileRet = "350 File exists, ready for destination name.";
+					RNFRFTPFileRet = FTPResponseCodes.msgRnfrOk;
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 				else
 				{
 					aFTPSTRUCT.LocalFile = "";
-					RNFRFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					RNFRFTPFileRet = Strings.Replace(FTPResponseCodes.msgRnfrNotExists, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				RNFRFTPFileRet = Strings.Replace("501 Syntax error is parameter.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+				RNFRFTPFileRet = Strings.Replace(FTPResponseCodes.msgRnfrSyntax, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return RNFRFTPFileRet;
 		}
@@ -1354,16 +1354,16 @@ namespace WebServerLib.TCPServer
 				if (fFile.Exists)
 				{
 					fFile.Delete();
-					DeleteFTPFileRet = Strings.Replace("250 File %s deleted.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleOk, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					DeleteFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleNotExists, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				DeleteFTPFileRet = Strings.Replace("450 File %s cant be deleted.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+				DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return DeleteFTPFileRet;
 		}
@@ -1377,16 +1377,16 @@ namespace WebServerLib.TCPServer
 				if (dDir.Exists)
 				{
 					dDir.Delete();
-					DeleteFTPDirectoryRet = Strings.Replace("250 %s: directory removed.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdOk, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					DeleteFTPDirectoryRet = Strings.Replace("550 %s: no such directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdNotExists, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				DeleteFTPDirectoryRet = Strings.Replace("550 %s: cant remove directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
+				DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdFailed, "%s", sDir, 1, -1, CompareMethod.Binary);
 			}
 			return DeleteFTPDirectoryRet;
 		}
@@ -1400,16 +1400,16 @@ namespace WebServerLib.TCPServer
 				if (!dDir.Exists)
 				{
 					dDir.Create();
-					MakeFTPDirectoryRet = Strings.Replace("257 %s: directory created.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdOk, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					MakeFTPDirectoryRet = Strings.Replace("550 %s: file or directory already exists.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdAlready, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
 			catch (Exception)
 			{
-				MakeFTPDirectoryRet = Strings.Replace("550 %s: cant create directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
+				MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", sDir, 1, -1, CompareMethod.Binary);
 			}
 			return MakeFTPDirectoryRet;
 		}
@@ -1433,11 +1433,11 @@ namespace WebServerLib.TCPServer
 						{
 							aFTPSTRUCT.CurrentDirectory = "\\" + sDirectory;
 						}
-						ChangeCurrentDirRet = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 					}
 				}
 				else
@@ -1447,17 +1447,17 @@ namespace WebServerLib.TCPServer
 					{
 						aFTPSTRUCT.LocalDirectory = aFTPSTRUCT.RootDirectory + sDirectory;
 						aFTPSTRUCT.CurrentDirectory = sDirectory;
-						ChangeCurrentDirRet = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 					}
 				}
 			}
 			catch (Exception)
 			{
-				ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
+				ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 			}
 			return ChangeCurrentDirRet;
 		}
@@ -1527,11 +1527,11 @@ namespace WebServerLib.TCPServer
 				NetStream.Flush();
 				NetStream.Close();
 				ClientSocket.Close();
-				ConnectToAndSendDataRet = "226 Transfer complete";
+				ConnectToAndSendDataRet = FTPResponseCodes.msgSendComplete;
 			}
 			catch (Exception)
 			{
-				ConnectToAndSendDataRet = "501 Transfer Failed";
+				ConnectToAndSendDataRet = FTPResponseCodes.msgSendFailed;
 			}
 			return ConnectToAndSendDataRet;
 		}
