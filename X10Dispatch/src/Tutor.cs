@@ -9,16 +9,16 @@ namespace X10Dispatch
 	/// </summary>
 	public class Tutor
 	{
-		static Thread DataLookupThread;
+		static Thread TutorThread;
 		public static void Cast(string TutorTopic)
 		{
 			if (Whiteboard._DispatchSettings.SuppressTips) return;
 
 			XmlDocument xmlDoc = new XmlDocument(); 
-			Thread oldThread = DataLookupThread;
-			DataLookupThread = new Thread(new ThreadStart(Tutor.pickTip));
-			DataLookupThread.IsBackground = true;
-			DataLookupThread.Name = "x10dTutor";
+			Thread oldThread = TutorThread;
+			TutorThread = new Thread(new ThreadStart(Tutor.pickTip));
+			TutorThread.IsBackground = true;
+			TutorThread.Name = "x10dTutor";
 
 
 			xmlDoc.Load(Whiteboard._DispatchRegistry.InstallLocation + "\\_resources\\Tutor.xml");
@@ -29,18 +29,18 @@ namespace X10Dispatch
 			if (root == null) return;
 			
 			fTutor.Tip = root.FirstChild.Value;
-			bool IsPepTipTip = false;
+			bool IsPepTip = false;
 			if (root.LastChild.Name == "Pep")
 			{
 				if (root.LastChild.InnerText == "0")
 				{
-					IsPepTipTip = true;
+					IsPepTip = true;
 				}
 			}
 
 			if (Whiteboard.MakeTutorThread)
 			{
-				if (IsPepTipTip) Whiteboard.TutorWindow.pepTipTab.BackColor = System.Drawing.Color.Crimson;
+				if (IsPepTip) Whiteboard.TutorWindow.pepTipTab.BackColor = System.Drawing.Color.Crimson;
 
 				try
 				{
@@ -55,7 +55,7 @@ namespace X10Dispatch
 				}
 
 				Thread.Sleep(300);
-				DataLookupThread.Start();
+				TutorThread.Start();
 			}
 		}
 		public static void PepEntry ()
