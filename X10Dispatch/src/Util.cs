@@ -85,7 +85,7 @@ namespace X10Dispatch
 		/// <summary>
 		/// Keeps the form's size and place in the given settings.
 		/// </summary>
-		public static void PositionFromSettings(Form f, ref Size size, ref Point point)
+		public static void PositionToSettings(Form f, ref Size size, ref Point point)
 		{
 			size = f.Size;
 			point = f.Location;

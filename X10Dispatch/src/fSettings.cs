@@ -191,7 +191,7 @@ namespace X10Dispatch
 
 		private void Settings_FormClosing (object sender, FormClosingEventArgs e)
 		{
-			Util.PositionFromSettings (this, ref Whiteboard._DispatchSettings.TxSize, ref  Whiteboard._DispatchSettings.TxPoint);
+			Util.PositionToSettings (this, ref Whiteboard._DispatchSettings.TxSize, ref  Whiteboard._DispatchSettings.TxPoint);
 		}
 
  		private void txtX10ComPort_LostFocus (object sender, System.EventArgs e)
