@@ -15,7 +15,7 @@ namespace X10Dispatch
 
         public string TransportCode = "";
         /// <summary>
-        /// Existing comment gives the X10 form, e.g. "A3"; no format check is made here.
+        /// The X10 house and unit code, e.g. "A3"; no format check is made here.
         /// </summary>
         public string DeviceCode = ""; // ie X10 HOUSE.UNIT "A3"
         public string Command = "";
