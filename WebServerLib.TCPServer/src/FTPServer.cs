@@ -298,8 +298,6 @@ namespace WebServerLib.TCPServer
 		}
 
 		
-		[AccessedThroughProperty("cServer")]
-		
 		private ThreadedServer _cServer;
 		
 		private event Client_CWDEventHandler Client_CWDEvent;
@@ -664,7 +662,7 @@ namespace WebServerLib.TCPServer
 			FTPClient.AllowAction = true;
 			FTPClient.CurrentDirectory = "\\";
 			sender.sExtraValues = FTPClient;
-			this.SendFTPResponse(sender, "220 VB.Net FTP Server ready (Version 1.0).");
+			this.SendFTPResponse(sender, FTPResponseCodes.msgDftBanner);
 		}
 		
 		private void cServer_ClientDisConnected(ThreadedClient sender)
@@ -677,7 +675,7 @@ namespace WebServerLib.TCPServer
 		
 		private void cServer_DataReceived(ThreadedClient sender, string Data)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (sender.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(sender.sExtraValues));
+			FTPServer.FTPClient FTPClient = sender.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) sender.sExtraValues;
 			string sLine = Strings.Replace(Data, "\r\n", "", 1, -1, CompareMethod.Binary);
 			FTPClient.AllowAction = true;
 			if (DataReceivedEvent != null)
@@ -690,7 +688,7 @@ namespace WebServerLib.TCPServer
 			if (intSpace != 0)
 			{
 				Command = Strings.Trim(Strings.Mid(sLine, 1, intSpace));
-				cmdParams = Strings.Trim(Strings.Mid(sLine, checked(intSpace + 1), sLine.Length));
+				cmdParams = Strings.Trim(Strings.Mid(sLine, intSpace + 1, sLine.Length));
 			}
 			else
 			{
@@ -708,17 +706,17 @@ namespace WebServerLib.TCPServer
 			// Until PASS logs the user in, only USER, PASS (after USER) and QUIT are taken.
 			if (!FTPClient.Authenticated & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "USER", false) == 0) & !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "QUIT", false) == 0) & (StringType.StrCmp(FTPClient.Username, "", false) == 0 | !(StringType.StrCmp(Strings.UCase(FTPClient.CurrentCommand), "PASS", false) == 0)))
 			{
-				sReturn = "530 Please login with USER and PASS.";
+				sReturn = FTPResponseCodes.msgNotLogged;
 			}
 			else
 			{
-				string Command2 = Strings.UCase(FTPClient.CurrentCommand);
-				if (StringType.StrCmp(Command2, "USER", false) == 0)
+				string sCommand = Strings.UCase(FTPClient.CurrentCommand);
+				if (StringType.StrCmp(sCommand, "USER", false) == 0)
 				{
 					FTPClient.Username = cmdParams;
-					sReturn = Strings.Replace("331 Password required for %s.", "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgPassRequired, "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "PASS", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PASS", false) == 0)
 				{
 					FTPClient.Password = cmdParams;
 					if (ClientLoginEvent != null)
@@ -727,23 +725,23 @@ namespace WebServerLib.TCPServer
 					}
 					if (StringType.StrCmp(Strings.Right(FTPClient.RootDirectory, 1), "\\", false) == 0)
 					{
-						FTPClient.RootDirectory = Strings.Mid(FTPClient.RootDirectory, 1, checked(Strings.Len(FTPClient.RootDirectory) - 1));
+						FTPClient.RootDirectory = Strings.Mid(FTPClient.RootDirectory, 1, Strings.Len(FTPClient.RootDirectory) - 1);
 					}
 					FTPClient.LocalDirectory = FTPClient.RootDirectory;
 					if (FTPClient.Authenticated)
 					{
-						sReturn = Strings.Replace("230 User %s logged in.", "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgLogged, "%s", FTPClient.Username, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = "530 Login incorrect.";
+						sReturn = FTPResponseCodes.msgLoginFailed;
 					}
 				}
-				else if (StringType.StrCmp(Command2, "TYPE", false) == 0)
+				else if (StringType.StrCmp(sCommand, "TYPE", false) == 0)
 				{
-					sReturn = Strings.Replace("200 Type set to %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgTypeOk, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "REST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "REST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RESTEvent != null)
@@ -754,32 +752,32 @@ namespace WebServerLib.TCPServer
 					{
 						if (StringType.StrCmp(FTPClient.CommandParams, "", false) == 0)
 						{
-							sReturn = Strings.Replace("501 Syntax error in parameter: %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestFailed, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 						else if (!Information.IsNumeric(FTPClient.CommandParams))
 						{
-							sReturn = Strings.Replace("501 Required byte offset parameter bad or missing.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestZero, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 						else
 						{
 							FTPClient.LocalFileOffset = IntegerType.FromString(FTPClient.CommandParams);
-							sReturn = Strings.Replace("350 REST supported. Ready to resume at byte offset %d.", "%d", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRestOk, "%d", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Syntax error in parameter: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRestFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "NOOP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "NOOP", false) == 0)
 				{
-					sReturn = Strings.Replace("200 Ok. Parameter was %s.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgNoopOk, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "PWD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PWD", false) == 0)
 				{
-					sReturn = Strings.Replace("257 %s is current directory.", "%s", "\"" + FTPClient.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgPWDSuccess, "%s", "\"" + FTPClient.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 				}
-				else if (StringType.StrCmp(Command2, "CWD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "CWD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_CWDEvent != null)
@@ -792,10 +790,10 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "PORT", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PORT", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_PORTEvent != null)
@@ -814,20 +812,20 @@ namespace WebServerLib.TCPServer
 							FTPClient.IP = FTPClient.IP + PortParams[1] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[2] + ".";
 							FTPClient.IP = FTPClient.IP + PortParams[3];
-							FTPClient.Port = checked(P1 * 256 + P2);
-							sReturn = "200 Port command successful.";
+							FTPClient.Port = P1 * 256 + P2;
+							sReturn = FTPResponseCodes.msgPortSuccess;
 						}
 						else
 						{
-							sReturn = "501 Invalid PORT command.";
+							sReturn = FTPResponseCodes.msgPortFailed;
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Invalid PORT command.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPortFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "CDUP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "CDUP", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_CDUPEvent != null)
@@ -842,14 +840,14 @@ namespace WebServerLib.TCPServer
 							FTPClient.LocalDirectory = sParentDir;
 						}
 						FTPClient.CurrentDirectory = this.GetRemoteFromLocal(FTPClient.LocalDirectory, FTPClient.RootDirectory);
-						sReturn = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 CWD failed. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "LIST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "LIST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_LISTEvent != null)
@@ -859,12 +857,12 @@ namespace WebServerLib.TCPServer
 					if (FTPClient.AllowAction)
 					{
 						string sReply = this.BuildDirpacket(FTPClient.LocalDirectory, false);
-						sReturn = "150 Opening data connection for directory list.";
+						sReturn = FTPResponseCodes.msgDirOpen;
 						if (!FTPClient.Passive)
 						{
 							FTPClient.LastReponse = sReturn;
 							sender.sExtraValues = FTPClient;
-							sReturn = Strings.Replace("150 Opening ASCII mode data connection for %s.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgSendDirStart, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 							this.SendFTPResponse(sender, sReturn);
 							sReturn = this.ConnectToAndSendData(ref sender, ref sReply);
 							this.SendFTPResponse(sender, sReturn);
@@ -877,10 +875,10 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDirFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "NLST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "NLST", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_NLSTEvent != null)
@@ -890,12 +888,12 @@ namespace WebServerLib.TCPServer
 					if (FTPClient.AllowAction)
 					{
 						string sReply = this.BuildDirpacket(FTPClient.LocalDirectory, true);
-						sReturn = "150 Opening data connection for directory list.";
+						sReturn = FTPResponseCodes.msgDirOpen;
 						if (!FTPClient.Passive)
 						{
 							FTPClient.LastReponse = sReturn;
 							sender.sExtraValues = FTPClient;
-							sReturn = Strings.Replace("150 Opening ASCII mode data connection for %s.", "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgSendDirStart, "%s", FTPClient.CurrentDirectory, 1, -1, CompareMethod.Binary);
 							this.SendFTPResponse(sender, sReturn);
 							sReturn = this.ConnectToAndSendData(ref sender, ref sReply);
 							this.SendFTPResponse(sender, sReturn);
@@ -908,14 +906,14 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("451 Failed: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDirFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "SYST", false) == 0)
+				else if (StringType.StrCmp(sCommand, "SYST", false) == 0)
 				{
-					sReturn = "215 UNIX Type: L8 VB.Net FTP Server";
+					sReturn = FTPResponseCodes.msgSystem;
 				}
-				else if (StringType.StrCmp(Command2, "DELE", false) == 0)
+				else if (StringType.StrCmp(sCommand, "DELE", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_DELEEvent != null)
@@ -930,15 +928,15 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: no such file or directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgDeleNotExists, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 Cannot DELE.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgDeleDisabled, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "MKD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "MKD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_MKDEvent != null)
@@ -953,15 +951,15 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: cant create directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: cant create directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RMD", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RMD", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RMDEvent != null)
@@ -976,15 +974,15 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("550 %s: no such directory.", "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRmdNotExists, "%s", FTPClient.CommandParams, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: cant remove directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRmdFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RNFR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RNFR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RNFREvent != null)
@@ -997,10 +995,10 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("550 %s: no such file or directory.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRnfrNotExists, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RNTO", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RNTO", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RNTOEvent != null)
@@ -1015,15 +1013,15 @@ namespace WebServerLib.TCPServer
 						}
 						else
 						{
-							sReturn = Strings.Replace("450 File %s cant be renamed.", "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
+							sReturn = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
 						}
 					}
 					else
 					{
-						sReturn = Strings.Replace("450 File %s cant be renamed.", "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", FTPClient.LocalFile, 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "STOR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "STOR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_STOREvent != null)
@@ -1052,10 +1050,10 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 Cannot STOR.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgStorDisabled, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "RETR", false) == 0)
+				else if (StringType.StrCmp(sCommand, "RETR", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_RETREvent != null)
@@ -1085,10 +1083,10 @@ namespace WebServerLib.TCPServer
 					}
 					else
 					{
-						sReturn = Strings.Replace("501 Cannot RETR. %s", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "PASV", false) == 0)
+				else if (StringType.StrCmp(sCommand, "PASV", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_PASVEvent != null)
@@ -1097,25 +1095,25 @@ namespace WebServerLib.TCPServer
 					}
 					if (FTPClient.AllowAction)
 					{
-						sReturn = Strings.Replace("500 PASV exception: %s.", "%s", "Not Implemented", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPasvExcept, "%s", "Not Implemented", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						sReturn = Strings.Replace("500 PASV exception: %s.", "%s", "User not allowed", 1, -1, CompareMethod.Binary);
+						sReturn = Strings.Replace(FTPResponseCodes.msgPasvExcept, "%s", "User not allowed", 1, -1, CompareMethod.Binary);
 					}
 				}
-				else if (StringType.StrCmp(Command2, "QUIT", false) == 0)
+				else if (StringType.StrCmp(sCommand, "QUIT", false) == 0)
 				{
 					if (ClientLogoutEvent != null)
 					{
 						ClientLogoutEvent(sender, ref FTPClient);
 					}
-					sReturn = "221 Goodbye.";
+					sReturn = FTPResponseCodes.msgQuit;
 					this.SendFTPResponse(sender, sReturn);
 					sender.CloseClientConnection();
 					return;
 				}
-				else if (StringType.StrCmp(Command2, "HELP", false) == 0)
+				else if (StringType.StrCmp(sCommand, "HELP", false) == 0)
 				{
 					sender.sExtraValues = FTPClient;
 					if (Client_HELPEvent != null)
@@ -1133,7 +1131,7 @@ namespace WebServerLib.TCPServer
 				}
 				else
 				{
-					sReturn = Strings.Replace("500 %s: command not understood.", "%s", FTPClient.CurrentCommand, 1, -1, CompareMethod.Binary);
+					sReturn = Strings.Replace(FTPResponseCodes.msgCmdUnknown, "%s", FTPClient.CurrentCommand, 1, -1, CompareMethod.Binary);
 				}
 			}
 			FTPClient.LastReponse = sReturn;
@@ -1150,21 +1148,18 @@ namespace WebServerLib.TCPServer
 				if (fFile.Exists && this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
 					string strFile = fFile.Name + "(" + StringType.FromLong(fFile.Length) + ")";
-					PrepairFileDownloadRet = Strings.Replace("150 Opening data connection for %s.", "%s", strFile, 1, -1, CompareMethod.Binary);
+					PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrSuccess, "%s", strFile, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 				else
 				{
 					aFTPSTRUCT.LocalFile = "";
-					PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
-				PrepairFileDownloadRet = Strings.Replace("501 Cannot RETR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				PrepairFileDownloadRet = Strings.Replace(FTPResponseCodes.msgRetrFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return PrepairFileDownloadRet;
 		}
@@ -1177,34 +1172,31 @@ namespace WebServerLib.TCPServer
 			{
 				if (!this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
-					PrepairFileUploadRet = Strings.Replace("501 Cannot STOR. %s", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = "";
 				}
 				else if (fFile.Exists)
 				{
 					string strFile = fFile.Name + "(" + StringType.FromLong(fFile.Length) + ")";
-					PrepairFileUploadRet = Strings.Replace("501 Cannot STOR. %s", "%s", strFile, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", strFile, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = "";
 				}
 				else
 				{
-					PrepairFileUploadRet = Strings.Replace("150 Opening data connection for %s.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorSuccess, "%s", sFilename, 1, -1, CompareMethod.Binary);
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 			}
 			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				PrepairFileUploadRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex2.Message, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				PrepairFileUploadRet = Strings.Replace(FTPResponseCodes.msgStorError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 			}
 			return PrepairFileUploadRet;
 		}
 		
 		public string ConnectToGetFile(ref ThreadedClient cUserConnection)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToGetFileRet;
 			try
 			{
@@ -1214,23 +1206,22 @@ namespace WebServerLib.TCPServer
 				FileInfo fTest;
 				FileStream fStream;
 				int intDataRead;
-				string Command = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
-				fTest = new FileInfo(Command);
+				string sFilePath = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
+				fTest = new FileInfo(sFilePath);
 				if (fTest.Exists)
 				{
-					ConnectToGetFileRet = Strings.Replace("501 Cannot STOR. %s", "%s", Command, 1, -1, CompareMethod.Binary);
+					ConnectToGetFileRet = Strings.Replace(FTPResponseCodes.msgStorFailed, "%s", sFilePath, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
 					ClientSocket = new TcpClient();
 					ClientSocket.Connect(FTPClient.IP, FTPClient.Port);
 					NetworkStream NetStream = ClientSocket.GetStream();
-					arrData = new byte[checked(ClientSocket.ReceiveBufferSize + 1)];
+					arrData = new byte[ClientSocket.ReceiveBufferSize + 1];
 					intByteSize = ClientSocket.ReceiveBufferSize;
-					fStream = new FileStream(Command, FileMode.CreateNew, FileAccess.Write);
+					fStream = new FileStream(sFilePath, FileMode.CreateNew, FileAccess.Write);
 					do
 					{
-						intDataRead = 0;
 						intDataRead = NetStream.Read(arrData, 0, intByteSize);
 						fStream.Write(arrData, 0, intDataRead);
 					}
@@ -1238,22 +1229,19 @@ namespace WebServerLib.TCPServer
 					fStream.Close();
 					NetStream.Close();
 					ClientSocket.Close();
-					ConnectToGetFileRet = "226 File received ok";
+					ConnectToGetFileRet = FTPResponseCodes.msgStorOk;
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
-				ConnectToGetFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				ConnectToGetFileRet = Strings.Replace(FTPResponseCodes.msgStorError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 			}
 			return ConnectToGetFileRet;
 		}
 		
 		public string ConnectToSendFile(ref ThreadedClient cUserConnection)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToSendFileRet;
 			byte[] arrData;
 			TcpClient ClientSocket;
@@ -1268,9 +1256,9 @@ namespace WebServerLib.TCPServer
 					ClientSocket.Connect(FTPClient.IP, FTPClient.Port);
 					NetworkStream NetStream = ClientSocket.GetStream();
 					arrData = new byte[ClientSocket.SendBufferSize + 1];
-					string Command = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
-					fTest = new FileInfo(Command);
-					fStream = new FileStream(Command, FileMode.Open, FileAccess.Read);
+					string sFilePath = FTPClient.LocalDirectory + "\\" + FTPClient.LocalFile;
+					fTest = new FileInfo(sFilePath);
+					fStream = new FileStream(sFilePath, FileMode.Open, FileAccess.Read);
 					brStreamReader = new BinaryReader(fStream);
 					// A REST offset starts the file there.
 					int intStreamPos = FTPClient.LocalFileOffset;
@@ -1291,14 +1279,11 @@ namespace WebServerLib.TCPServer
 					brStreamReader.Close();
 					NetStream.Close();
 					ClientSocket.Close();
-					ConnectToSendFileRet = "226 File sent ok";
+					ConnectToSendFileRet = FTPResponseCodes.msgRetrOk;
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					ProjectData.SetProjectError(ex2);
-					Exception ex = ex2;
-					ConnectToSendFileRet = Strings.Replace("426 Connection closed transfer aborted. Error #%d", "%d", ex.Message, 1, -1, CompareMethod.Binary);
-					ProjectData.ClearProjectError();
+					ConnectToSendFileRet = Strings.Replace(FTPResponseCodes.msgRetrError, "%d", ex.Message, 1, -1, CompareMethod.Binary);
 				}
 				return ConnectToSendFileRet;
 			}
@@ -1316,25 +1301,22 @@ namespace WebServerLib.TCPServer
 					if (!fNEW.Exists)
 					{
 						FileSystem.Rename(sParent + "\\" + sOLDFilename, sParent + "\\" + sNEWFilename);
-						string sReplacer = Strings.Replace("250 File %s renamed to %d.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
+						string sReplacer = Strings.Replace(FTPResponseCodes.msgRntoOk, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 						RNTOFTPFileRet = Strings.Replace(sReplacer, "%d", sNEWFilename, 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						RNTOFTPFileRet = Strings.Replace("553 %s: file already exists.", "%s", sNEWFilename, 1, -1, CompareMethod.Binary);
+						RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoAlready, "%s", sNEWFilename, 1, -1, CompareMethod.Binary);
 					}
 				}
 				else
 				{
-					RNTOFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
+					RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoNotExists, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
-				RNTOFTPFileRet = Strings.Replace("450 File %s cant be renamed.", "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				RNTOFTPFileRet = Strings.Replace(FTPResponseCodes.msgRntoFailed, "%s", sOLDFilename, 1, -1, CompareMethod.Binary);
 			}
 			return RNTOFTPFileRet;
 		}
@@ -1347,21 +1329,18 @@ namespace WebServerLib.TCPServer
 			{
 				if (fFile.Exists && this.IsWithinRoot(aFTPSTRUCT.RootDirectory, sParent + "\\" + sFilename))
 				{
-					RNFRFTPFileRet = "350 File exists, ready for destination name.";
+					RNFRFTPFileRet = FTPResponseCodes.msgRnfrOk;
 					aFTPSTRUCT.LocalFile = sFilename;
 				}
 				else
 				{
 					aFTPSTRUCT.LocalFile = "";
-					RNFRFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					RNFRFTPFileRet = Strings.Replace(FTPResponseCodes.msgRnfrNotExists, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
-				RNFRFTPFileRet = Strings.Replace("501 Syntax error is parameter.", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				RNFRFTPFileRet = Strings.Replace(FTPResponseCodes.msgRnfrSyntax, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return RNFRFTPFileRet;
 		}
@@ -1375,19 +1354,16 @@ namespace WebServerLib.TCPServer
 				if (fFile.Exists)
 				{
 					fFile.Delete();
-					DeleteFTPFileRet = Strings.Replace("250 File %s deleted.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleOk, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					DeleteFTPFileRet = Strings.Replace("550 %s: no such file or directory.", "%s", sFilename, 1, -1, CompareMethod.Binary);
+					DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleNotExists, "%s", sFilename, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
-				DeleteFTPFileRet = Strings.Replace("450 File %s cant be deleted.", "%s", sFilename, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				DeleteFTPFileRet = Strings.Replace(FTPResponseCodes.msgDeleFailed, "%s", sFilename, 1, -1, CompareMethod.Binary);
 			}
 			return DeleteFTPFileRet;
 		}
@@ -1401,19 +1377,16 @@ namespace WebServerLib.TCPServer
 				if (dDir.Exists)
 				{
 					dDir.Delete();
-					DeleteFTPDirectoryRet = Strings.Replace("250 %s: directory removed.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdOk, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					DeleteFTPDirectoryRet = Strings.Replace("550 %s: no such directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdNotExists, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
-				DeleteFTPDirectoryRet = Strings.Replace("550 %s: cant remove directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				DeleteFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgRmdFailed, "%s", sDir, 1, -1, CompareMethod.Binary);
 			}
 			return DeleteFTPDirectoryRet;
 		}
@@ -1427,19 +1400,16 @@ namespace WebServerLib.TCPServer
 				if (!dDir.Exists)
 				{
 					dDir.Create();
-					MakeFTPDirectoryRet = Strings.Replace("257 %s: directory created.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdOk, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 				else
 				{
-					MakeFTPDirectoryRet = Strings.Replace("550 %s: file or directory already exists.", "%s", sDir, 1, -1, CompareMethod.Binary);
+					MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdAlready, "%s", sDir, 1, -1, CompareMethod.Binary);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex);
-				Exception eError = ex;
-				MakeFTPDirectoryRet = Strings.Replace("550 %s: cant create directory.", "%s", sDir, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				MakeFTPDirectoryRet = Strings.Replace(FTPResponseCodes.msgMkdFailed, "%s", sDir, 1, -1, CompareMethod.Binary);
 			}
 			return MakeFTPDirectoryRet;
 		}
@@ -1463,11 +1433,11 @@ namespace WebServerLib.TCPServer
 						{
 							aFTPSTRUCT.CurrentDirectory = "\\" + sDirectory;
 						}
-						ChangeCurrentDirRet = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 					}
 				}
 				else
@@ -1477,20 +1447,17 @@ namespace WebServerLib.TCPServer
 					{
 						aFTPSTRUCT.LocalDirectory = aFTPSTRUCT.RootDirectory + sDirectory;
 						aFTPSTRUCT.CurrentDirectory = sDirectory;
-						ChangeCurrentDirRet = Strings.Replace("250 CWD command successful. %s is current directory.", "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDSuccess, "%s", "\"" + aFTPSTRUCT.CurrentDirectory + "\"", 1, -1, CompareMethod.Binary);
 					}
 					else
 					{
-						ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
+						ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
-				ChangeCurrentDirRet = Strings.Replace("501 CWD failed. %s", "%s", sDirectory, 1, -1, CompareMethod.Binary);
-				ProjectData.ClearProjectError();
+				ChangeCurrentDirRet = Strings.Replace(FTPResponseCodes.msgCWDFailed, "%s", sDirectory, 1, -1, CompareMethod.Binary);
 			}
 			return ChangeCurrentDirRet;
 		}
@@ -1512,35 +1479,29 @@ namespace WebServerLib.TCPServer
 		private string GetParentDir(string sDirectory)
 		{
 			DirectoryInfo dDirInfo = new DirectoryInfo(sDirectory);
-			DirectoryInfo dDirInfo2 = dDirInfo.Parent;
-			string GetParentDirRet = dDirInfo2.FullName;
-			return GetParentDirRet;
+			return dDirInfo.Parent.FullName;
 		}
 		
 		private string GetRemoteFromLocal(string sLocal, string sRoot)
 		{
-			string GetRemoteFromLocalRet;
-			string sReturn = Strings.Mid(sLocal, checked(sRoot.Length + 1), sLocal.Length);
+			string sReturn = Strings.Mid(sLocal, sRoot.Length + 1, sLocal.Length);
 			if (StringType.StrCmp(Strings.Mid(sReturn, 1, 1), "\\", false) != 0)
 			{
 				sReturn = "\\" + sReturn;
 			}
-			GetRemoteFromLocalRet = sReturn;
-			return GetRemoteFromLocalRet;
+			return sReturn;
 		}
 		
 		private string FormatLocalDirectory(string sLocal, string sRemote)
 		{
-			string FormatLocalDirectoryRet;
 			string sReturn = sLocal;
 			if (StringType.StrCmp(Strings.Mid(sReturn, Strings.Len(sReturn), Strings.Len(sReturn)), "\\", false) == 0)
 			{
-				sReturn = Strings.Mid(sReturn, 1, checked(Strings.Len(sReturn) - 1));
+				sReturn = Strings.Mid(sReturn, 1, Strings.Len(sReturn) - 1);
 			}
 			sReturn += sRemote;
 			sReturn = Strings.Replace(sReturn, "/", "\\", 1, -1, CompareMethod.Binary);
-			FormatLocalDirectoryRet = sReturn;
-			return FormatLocalDirectoryRet;
+			return sReturn;
 		}
 		
 		public void SendFTPResponse(ThreadedClient cUserConnection, string sResponse)
@@ -1554,7 +1515,7 @@ namespace WebServerLib.TCPServer
 		
 		public string ConnectToAndSendData(ref ThreadedClient cUserConnection, ref string sData)
 		{
-			FTPServer.FTPClient FTPClient = (FTPServer.FTPClient) (cUserConnection.sExtraValues == null ? Activator.CreateInstance(typeof(FTPServer.FTPClient)) : RuntimeHelpers.GetObjectValue(cUserConnection.sExtraValues));
+			FTPServer.FTPClient FTPClient = cUserConnection.sExtraValues == null ? default(FTPServer.FTPClient) : (FTPServer.FTPClient) cUserConnection.sExtraValues;
 			string ConnectToAndSendDataRet;
 			try
 			{
@@ -1566,21 +1527,17 @@ namespace WebServerLib.TCPServer
 				NetStream.Flush();
 				NetStream.Close();
 				ClientSocket.Close();
-				ConnectToAndSendDataRet = "226 Transfer complete";
+				ConnectToAndSendDataRet = FTPResponseCodes.msgSendComplete;
 			}
-			catch (Exception ex2)
+			catch (Exception)
 			{
-				ProjectData.SetProjectError(ex2);
-				Exception ex = ex2;
-				ConnectToAndSendDataRet = "501 Transfer Failed";
-				ProjectData.ClearProjectError();
+				ConnectToAndSendDataRet = FTPResponseCodes.msgSendFailed;
 			}
 			return ConnectToAndSendDataRet;
 		}
 		
 		public string BuildDirpacket(string sDirectory, bool ShortDir)
 		{
-			string BuildDirpacketRet;
 			DirectoryInfo dCurrentDir = new DirectoryInfo(sDirectory);
 			string sResult = null;
 			if (ShortDir)
@@ -1615,8 +1572,7 @@ namespace WebServerLib.TCPServer
 			{
 				sResult = " \r\n";
 			}
-			BuildDirpacketRet = sResult;
-			return BuildDirpacketRet;
+			return sResult;
 		}
 		
 		private void cServer_StatusUpdate(string sStatus)
