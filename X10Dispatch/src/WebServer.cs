@@ -104,7 +104,3 @@ namespace X10Dispatch
 		}
 	}
 }
-
-namespace WebServer
-{
-}

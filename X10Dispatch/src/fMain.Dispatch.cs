@@ -13,7 +13,6 @@ using System.Xml.Serialization;
 
 using X10Dispatch.Classes;
 
-using WebServer;
 using Microsoft.Win32;
 
 namespace X10Dispatch
